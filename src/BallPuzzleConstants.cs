@@ -1,0 +1,4 @@
+public class BallPuzzleConstants
+{
+    public const float PUZZLE_TIME = 60f;
+}

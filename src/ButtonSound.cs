@@ -1,0 +1,23 @@
+/*
+ * On Awake, adds a listener that plays the button sound when the Button from GetBtn is clicked;
+ * without a button it adds nothing.
+ */
+using UnityEngine.UI;
+using UnityEngine;
+public class ButtonSound :MyUtils {
+    
+
+    private static UnityEngine.Events.UnityAction cu;
+    void Awake()
+    {
+   
+        if (GetBtn() != null)
+        {
+            GetBtn().onClick.AddListener(() =>
+            {
+                SoundManager.PlayButtonSound();
+            });
+        }
+    }
+   
+}

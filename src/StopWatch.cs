@@ -1,0 +1,58 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class StopWatch : MonoBehaviour
+{
+    bool isPlaying;
+    float _elapsedTime;
+
+    //to run countdown for given time duration
+    public void StartCountDown(float duartion)
+    {
+        StopAllCoroutines();
+        isPlaying = true;
+        StartCoroutine(countdown(duartion));
+
+    }
+
+    public void Stop()
+    {
+        isPlaying = false;
+    }
+
+    public float elapsedTime {
+        get
+        {
+            return _elapsedTime;
+        }   
+    }
+
+    public virtual void OnEveryCountdown(float elapsedTime)
+    {
+
+    } 
+
+    IEnumerator countdown(float duartion)
+    {
+        _elapsedTime = 0;
+        float stratTime = Time.time;
+        while (isPlaying && _elapsedTime <= duartion)
+        {
+            _elapsedTime = Time.time - stratTime;
+            OnEveryCountdown(_elapsedTime);
+            yield return new WaitForSeconds(Time.deltaTime);
+        }
+        if (StopWatch.timeUp != null && _elapsedTime > duartion)
+        {
+            Debug.Log("time up");
+            StopWatch.timeUp();
+        }
+     }
+
+
+    //delagate to know exact time up of countdown
+    public static event timeUpAction timeUp;
+
+   
+}
