@@ -123,7 +123,7 @@ public class LEADERBOARD : MyUtils {
             if(tabname == "left")
             {               
                 isAgeGroupItemClicked = false;
-                USER_RANKFILTER = selectedGame == GAMECATEGORY.FRUITDROP ? LEADERBOARDRANKTYPE.ACCURACY : LEADERBOARDRANKTYPE.PERCENTAGE;
+                USER_RANKFILTER = selectedGame == GAMECATEGORY.FRUITDROP ? LEADERBOARDRANKTYPE.ACCURACY : LEADERBOARDRANKTYPE.AVGTIME;
                 StartCoroutine(GetPercentLeaderBoard());
             }
             else if (tabname == "mid")
@@ -170,7 +170,7 @@ public class LEADERBOARD : MyUtils {
             selectedTab = tabname;
             if (tabname == "left")
             {
-                USER_RANKFILTER = selectedGame == GAMECATEGORY.FRUITDROP ? LEADERBOARDRANKTYPE.ACCURACY: LEADERBOARDRANKTYPE.PERCENTAGE;
+                USER_RANKFILTER = selectedGame == GAMECATEGORY.FRUITDROP ? LEADERBOARDRANKTYPE.ACCURACY: LEADERBOARDRANKTYPE.AVGTIME;
                 string possibilityText = (selectedGame == GAMECATEGORY.FRUITDROP) ? Translater.TransLate(88) :Translater.TransLate(136);
                 leaderboardName1Text.text = possibilityText;
                 leaderboardName2Text.text = string.Empty;

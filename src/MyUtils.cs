@@ -293,7 +293,7 @@ public class MyUtils : MonoBehaviour {
 
     public static void ShowSpinnerLoader(bool showhide) {
 
-        Settings.ShowSpinner(showhide);
+        Spinner123.ShowSpinner(showhide);
     }
 
 
