@@ -7,8 +7,17 @@ using System.Net;
 using System.Net.Sockets;
 using System.Threading;
 
+// In-process tests that run the engine share its static state: they join this collection, which
+// runs alone.
+[Xunit.CollectionDefinition("engine", DisableParallelization = true)]
+public class EngineCollection { }
+
 public static class Play
 {
+    // Tests in this process keep their PlayerPrefs in a file of their own.
+    [System.Runtime.CompilerServices.ModuleInitializer]
+    internal static void Init() { Environment.SetEnvironmentVariable("PLAYERPREFS_FILE", NewPrefs()); }
+
     static readonly string dir = Path.GetDirectoryName(typeof(Play).Assembly.Location);
     static string server;
     static readonly object gate = new object();
