@@ -93,6 +93,7 @@ namespace StandIn
         public static string Screen()
         {
             StringBuilder sb = new StringBuilder();
+            Engine.GuiPass();
             foreach (KeyValuePair<string, GameObject> e in Listed())
             {
                 GameObject g = e.Value;
