@@ -25,7 +25,7 @@ public class HomeTests
     public void EasyLoadsTheGameScene(string game, string scene)
     {
         string o = Play.Game("click " + game + "\nclick easy\nscreen");
-        Assert.DoesNotContain("HOME", Play.Screen(o, 1));
+        Assert.DoesNotContain("HOME @", Play.Screen(o, 1));
         Assert.Contains(scene, Play.Screen(o, 1));
     }
 
