@@ -107,7 +107,8 @@ namespace StandIn
                 Image img = g.GetComponent<Image>();
                 if (img != null && img.sprite != null) sb.Append(" sprite:").Append(img.sprite.name);
                 SpriteRenderer sr = g.GetComponent<SpriteRenderer>();
-                if (sr != null && sr.sprite != null) sb.Append(" sprite:").Append(sr.sprite.name);
+                if (sr != null && sr.enabled && sr.sprite != null) sb.Append(" sprite:").Append(sr.sprite.name);
+                if (sr != null && sr.enabled && sr.color != Color.white) sb.Append(" color").Append(Rgb(sr.color)).Append(sr.color.a < 1 ? " alpha " + Num(sr.color.a) : "");
                 Button b = g.GetComponent<Button>();
                 if (b != null && b.enabled && b.interactable) sb.Append(" [button]");
                 Vector3 p = g.transform.position;
@@ -120,7 +121,7 @@ namespace StandIn
         static string Text(GameObject g)
         {
             Text t = g.GetComponent<Text>();
-            if (t != null) return t.text;
+            if (t != null) return t.enabled ? t.text : null;
             TextMesh m = g.GetComponent<TextMesh>();
             if (m != null) return m.text;
             InputField f = g.GetComponent<InputField>();

@@ -1,6 +1,6 @@
 // Stand-in for Unity's UI, events and event-system interfaces (not Unity's code): Text, Image,
 // Button, InputField, ScrollRect (a drag moves its content; after release the velocity slows down
-// and keeps moving it), UnityEvent with persistent calls that Instantiate retargets.
+// and keeps moving it), VerticalLayoutGroup, UnityEvent with persistent calls that Instantiate retargets.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -135,6 +135,23 @@ namespace UnityEngine.UI
             content.anchoredPosition = content.anchoredPosition + velocity * Time.deltaTime;
             velocity = velocity * (float)Math.Pow(decelerationRate, Time.deltaTime);
             if (velocity.magnitude < 1f) velocity = Vector2.zero;
+        }
+    }
+    // Stacks its active children top to bottom from its top edge, centred, each as tall as its rect
+    // (childControlHeight off), before the frame is drawn as Unity's layout rebuild does.
+    public class VerticalLayoutGroup : MonoBehaviour
+    {
+        void LateUpdate()
+        {
+            RectTransform r = (RectTransform)transform;
+            float y = r.sizeDelta.y * (1 - r.pivot.y);
+            foreach (Transform c in transform)
+            {
+                RectTransform rc = c as RectTransform;
+                if (rc == null || !c.gameObject.activeSelf) continue;
+                c.localPosition = new Vector3(0, y - rc.sizeDelta.y * (1 - rc.pivot.y), c.localPosition.z);
+                y -= rc.sizeDelta.y;
+            }
         }
     }
 }
