@@ -81,13 +81,7 @@ public class BallPuzzleTests
 
     static void Begin(GAMEMODE mode)
     {
-        Engine.Reset();
-        HomeScene.Register();
-        GameScenes.Register();
-        HOME.selectedGameName = GAMECATEGORY.BOXPUZZLE;
-        HOME.selectedGameMode = mode;
-        SceneManager.LoadScene("BallPuzzle");
-        Engine.Frame();
+        Play.Load("BallPuzzle", GAMECATEGORY.BOXPUZZLE, mode);
         GameConsole.Execute("click closehelp");
         GameConsole.Execute("click tapscreen");
         Engine.Run(0.5f);
@@ -133,42 +127,36 @@ public class BallPuzzleTests
     {
         List<string> logs = new List<string>();
         Application.LogCallback log = (text, stack, type) => logs.Add(text);
-        Environment.SetEnvironmentVariable("WWW_SERVER", Play.Url);
         Application.logMessageReceived += log;
         try
         {
-            STATICS.UserName = "bp" + Guid.NewGuid().ToString("N").Substring(0, 8);
-            STATICS.Email = STATICS.UserName + "@example.com";
-            STATICS.Password = "secret";
-            STATICS.UserId = Regex.Match(WebServices.RegisterUrl("21", "25").text, "UserID\":\"(\\d+)").Groups[1].Value;
-            STATICS.isLoggedIn = true;
-            Begin(GAMEMODE.EASY);
-            GameObject ball = GameConsole.Find("ball");
-            int column = 0;
-            for (int move = 0; move < 200 && !GameConsole.Find("BallPuzzle").transform.Find("donepanel").gameObject.activeSelf; move++)
+            Play.LoggedIn(() =>
             {
-                column = Cell(ball.transform).x;
-                Transform below = Boxes().Where(t => Cell(t).x == column && Cell(t).y > Cell(ball.transform).y).OrderBy(t => Cell(t).y).FirstOrDefault();
-                int row = below == null ? 0 : Cell(below).y;
-                if (below == null) { }
-                else if (column < 4 && At(column + 1, row) == null) GameConsole.Execute("drag " + Name(below) + " 110 0");
-                else if (column > 0 && At(column - 1, row) == null) GameConsole.Execute("drag " + Name(below) + " -110 0");
-                else GameConsole.Execute("click reset");
-                Engine.Run(2);
-            }
-            Engine.Run(0.1f);
-            int value = GameConsole.Find("slot" + (column + 1)).GetComponent<Points>().PointsValue;
-            Assert.False(ball.activeSelf);
-            Assert.Equal(value > 0 ? "Great Job!" : "Oops!", Text("doneheader"));
-            Assert.Equal(value.ToString(), Text("points"));
-            Assert.Contains("Score saved.", string.Join("\n", logs));
+                Begin(GAMEMODE.EASY);
+                GameObject ball = GameConsole.Find("ball");
+                int column = 0;
+                for (int move = 0; move < 200 && !GameConsole.Find("BallPuzzle").transform.Find("donepanel").gameObject.activeSelf; move++)
+                {
+                    column = Cell(ball.transform).x;
+                    Transform below = Boxes().Where(t => Cell(t).x == column && Cell(t).y > Cell(ball.transform).y).OrderBy(t => Cell(t).y).FirstOrDefault();
+                    int row = below == null ? 0 : Cell(below).y;
+                    if (below == null) { }
+                    else if (column < 4 && At(column + 1, row) == null) GameConsole.Execute("drag " + Name(below) + " 110 0");
+                    else if (column > 0 && At(column - 1, row) == null) GameConsole.Execute("drag " + Name(below) + " -110 0");
+                    else GameConsole.Execute("click reset");
+                    Engine.Run(2);
+                }
+                Engine.Run(0.1f);
+                int value = GameConsole.Find("slot" + (column + 1)).GetComponent<Points>().PointsValue;
+                Assert.False(ball.activeSelf);
+                Assert.Equal(value > 0 ? "Great Job!" : "Oops!", Text("doneheader"));
+                Assert.Equal(value.ToString(), Text("points"));
+                Assert.Contains("Score saved.", string.Join("\n", logs));
+            });
         }
         finally
         {
             Application.logMessageReceived -= log;
-            Environment.SetEnvironmentVariable("WWW_SERVER", null);
-            STATICS.isLoggedIn = false;
-            STATICS.UserId = string.Empty;
         }
     }
 

@@ -142,14 +142,8 @@ public class FruitDropRuleTests
 {
     static FruitDropGameController Open(GAMEMODE mode)
     {
-        Engine.Reset();
-        HomeScene.Register();
-        GameScenes.Register();
-        HOME.selectedGameName = GAMECATEGORY.FRUITDROP;
-        HOME.selectedGameMode = mode;
         HOME.ShowHelp = false;
-        SceneManager.LoadScene("FruitDrop");
-        Engine.Frame();
+        Play.Load("FruitDrop", GAMECATEGORY.FRUITDROP, mode);
         return FruitDropGameController.T;
     }
 
@@ -240,26 +234,13 @@ public class FruitDropRuleTests
     [Fact]
     public void ScoreGoesToTheServerWhenLoggedIn()
     {
-        Environment.SetEnvironmentVariable("WWW_SERVER", Play.Url);
-        try
+        Play.LoggedIn(() =>
         {
-            STATICS.UserName = "fd" + Guid.NewGuid().ToString("N").Substring(0, 8);
-            STATICS.Email = STATICS.UserName + "@example.com";
-            STATICS.Password = "secret";
-            WebServices.RegisterUrl("21", "25");
-            STATICS.UserId = JsonMapper.ToObject(WebServices.LoginUrl().text)["Brain"]["UserID"].ToString();
-            STATICS.isLoggedIn = true;
             FruitDropGameController gc = Open(GAMEMODE.EASY);
             foreach (string n in Fall(gc)) GameConsole.Execute("click " + n);
             Engine.Run(10);
             JsonData game = JsonMapper.ToObject(new WWW(WebServices.PROFILEURL()).text)["PROFILE"]["easy"]["game"][0];
             Assert.Equal("15", game["points"].ToString());
-        }
-        finally
-        {
-            STATICS.isLoggedIn = false;
-            Environment.SetEnvironmentVariable("WWW_SERVER", null);
-            Engine.Reset();
-        }
+        });
     }
 }

@@ -6,6 +6,9 @@ using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
+using LitJson;
+using StandIn;
+using UnityEngine.SceneManagement;
 
 // In-process tests that run the engine share its static state: they join this collection, which
 // runs alone.
@@ -50,6 +53,41 @@ public static class Play
         };
         info.Environment["WWW_SERVER"] = null;
         return Process.Start(info);
+    }
+
+    // In this process: a fresh engine with the builders registered and a game's scene loaded.
+    public static void Load(string scene, GAMECATEGORY game, GAMEMODE mode)
+    {
+        Engine.Reset();
+        HomeScene.Register();
+        GameScenes.Register();
+        HOME.selectedGameName = game;
+        HOME.selectedGameMode = mode;
+        SceneManager.LoadScene(scene);
+        Engine.Frame();
+    }
+
+    // In this process: a new user registered on the server stand-in and logged in for the job;
+    // then logged out, offline again.
+    public static void LoggedIn(Action job)
+    {
+        Environment.SetEnvironmentVariable("WWW_SERVER", Url);
+        try
+        {
+            STATICS.UserName = "u" + Guid.NewGuid().ToString("N").Substring(0, 10);
+            STATICS.Email = STATICS.UserName + "@example.com";
+            STATICS.Password = "secret1";
+            WebServices.RegisterUrl("21", "25");
+            STATICS.UserId = JsonMapper.ToObject(WebServices.LoginUrl().text)["Brain"]["UserID"].ToString();
+            STATICS.isLoggedIn = true;
+            job();
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("WWW_SERVER", null);
+            STATICS.isLoggedIn = false;
+            Engine.Reset();
+        }
     }
 
     // A fresh PlayerPrefs file, so that each test starts as a new player.

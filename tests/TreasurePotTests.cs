@@ -109,12 +109,8 @@ public class TreasurePotRuleTests
 {
     static void Load(string scene)
     {
-        Engine.Reset();
-        HomeScene.Register();
-        GameScenes.Register();
         TPotControllerEasy.tryAgain = TPotControllerhARD.tapToPlayAgain = false;
-        SceneManager.LoadScene(scene);
-        Engine.Frame();
+        Play.Load(scene, GAMECATEGORY.TREASUREPOT, scene == "TpotHard" ? GAMEMODE.HARD : GAMEMODE.EASY);
     }
 
     // The round's line sums (columns, then rows in Brainiac) and its target.
@@ -228,19 +224,8 @@ public class TreasurePotRuleTests
     [Fact]
     public void ScoreSentOnAWinAndOnALoss()
     {
-        string was = Environment.GetEnvironmentVariable("WWW_SERVER");
-        Environment.SetEnvironmentVariable("WWW_SERVER", Play.Url);
-        try
+        Play.LoggedIn(() =>
         {
-            STATICS.UserName = "tp" + Guid.NewGuid().ToString("N").Substring(0, 10);
-            STATICS.Email = STATICS.UserName + "@example.com";
-            STATICS.Password = "secret1";
-            WebServices.RegisterUrl("21", "25");
-            STATICS.UserId = (string)JsonMapper.ToObject(WebServices.LoginUrl().text)["Brain"]["UserID"];
-            STATICS.isLoggedIn = true;
-            HOME.selectedGameName = GAMECATEGORY.TREASUREPOT;
-            HOME.selectedGameMode = GAMEMODE.EASY;
-
             int right = Begin(false, true, false), target;
             Sums(out target);
             Choose(right);
@@ -253,11 +238,6 @@ public class TreasurePotRuleTests
             Assert.NotEqual(t1, t2);
             Assert.Equal(target.ToString(), (string)Profile()["points"]);
             Assert.Equal(Math.Round((t1 + t2) / 2.0, 2).ToString(CultureInfo.InvariantCulture), (string)Profile()["points2"]);
-        }
-        finally
-        {
-            Environment.SetEnvironmentVariable("WWW_SERVER", was);
-            STATICS.isLoggedIn = false;
-        }
+        });
     }
 }
