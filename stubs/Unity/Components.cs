@@ -42,7 +42,6 @@ namespace UnityEngine
     public class Camera : Behaviour
     {
         public float orthographicSize = 5f;
-        public bool orthographic = true;
         public static Camera main { get { return Object.FindObjectOfType<Camera>(); } }
 
         float HalfWidth { get { return orthographicSize * Screen.width / Screen.height; } }
@@ -143,12 +142,10 @@ namespace UnityEngine
     {
         public float gravityScale = 1f;
         public Vector2 velocity;
-        public bool isKinematic;
     }
     public class Rigidbody : Component
     {
         public Vector3 velocity;
-        public bool isKinematic;
     }
     public class Collision2D
     {

@@ -79,7 +79,6 @@ namespace UnityEngine
                 return prefs;
             }
         }
-        public static void Reload() { prefs = null; }
         public static bool HasKey(string key) { return Prefs.ContainsKey(key); }
         public static void SetString(string key, string value) { Prefs[key] = value; }
         public static string GetString(string key) { return GetString(key, string.Empty); }
@@ -89,12 +88,6 @@ namespace UnityEngine
             return Prefs.TryGetValue(key, out v) ? v : fallback;
         }
         public static void SetInt(string key, int value) { Prefs[key] = value.ToString(); }
-        public static int GetInt(string key) { return GetInt(key, 0); }
-        public static int GetInt(string key, int fallback)
-        {
-            int v;
-            return int.TryParse(GetString(key, null), out v) ? v : fallback;
-        }
         public static void DeleteAll() { Prefs.Clear(); }
         public static void Save()
         {

@@ -78,9 +78,7 @@ namespace UnityEngine
             }
         }
         public Vector3 localEulerAngles { get { return euler; } set { euler = value; } }
-        public Vector3 eulerAngles { get { return euler; } set { euler = value; } }
         public Quaternion localRotation { get { return Quaternion.Euler(euler.x, euler.y, euler.z); } set { euler = value.eulerAngles; } }
-        public Quaternion rotation { get { return localRotation; } set { localRotation = value; } }
         public void Translate(Vector3 translation) { position = position + translation; }
         public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }
         public void Rotate(Vector3 eulers) { euler = euler + eulers; }

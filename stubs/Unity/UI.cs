@@ -29,7 +29,6 @@ namespace UnityEngine.Events
         [NonSerialized] List<UnityAction> listeners = new List<UnityAction>();
 
         public void AddListener(UnityAction call) { listeners.Add(call); }
-        public void RemoveListener(UnityAction call) { listeners.Remove(call); }
         public void RemoveAllListeners() { listeners.Clear(); }
         public void AddPersistentListener(Object target, string method) { calls.Add(new PersistentCall { target = target, method = method }); }
         public void AddPersistentListener(Object target, string method, string arg)
@@ -87,18 +86,14 @@ namespace UnityEngine.UI
     public class Graphic : Behaviour
     {
         public Color color = Color.white;
-        public bool raycastTarget = true;
-        public RectTransform rectTransform { get { return transform as RectTransform; } }
     }
     public class Text : Graphic
     {
         public string text = string.Empty;
-        public int fontSize = 14;
     }
     public class Image : Graphic
     {
         public Sprite sprite;
-        public float fillAmount = 1f;
     }
     public class Selectable : Behaviour
     {
