@@ -89,11 +89,45 @@ public class BallPuzzleTests
     static List<Transform> Boxes() { return GameConsole.Find("boxes").transform.Cast<Transform>().ToList(); }
     static (int x, int y) Cell(Transform t) { return (Mathf.RoundToInt((t.localPosition.x - 55) / 110), Mathf.RoundToInt((-55 - t.localPosition.y) / 110)); }
     static Transform At(int col, int row) { return Boxes().FirstOrDefault(t => Cell(t) == (col, row)); }
-    static string Name(Transform t) { return "box(Clone)#" + (Boxes().IndexOf(t) + 1); }
+    static string Name(Transform t)
+    {
+        List<Transform> on = Boxes().Where(b => b.gameObject.activeSelf).ToList();
+        return on.Count == 1 ? "box(Clone)" : "box(Clone)#" + (on.IndexOf(t) + 1);
+    }
     static string Text(string name) { return GameConsole.Find(name).GetComponent<Text>().text; }
 
+    // Lays the board out from rows of 'D' (the box it returns), 'B' (a box), 'S' (a cell no box may
+    // enter), 'O' (the ball) and '.'; the other boxes are taken away.
+    static Transform Layout(params string[] rows)
+    {
+        List<BoxGrid> grid = Singleton<BoxCanvas.BoxManager>.Instance.boxGridList;
+        foreach (BoxGrid g in grid) { g.isEmpty = true; g.hasBall = false; }
+        List<Transform> boxes = Boxes();
+        foreach (Transform t in boxes) t.gameObject.SetActive(false);
+        Transform dragged = null, ball = GameConsole.Find("ball").transform;
+        int next = 0;
+        for (int r = 0; r < rows.Length; r++)
+            for (int c = 0; c < 5; c++)
+            {
+                Vector2 at = new Vector2(55 + 110 * c, -55 - 110 * r);
+                char ch = rows[r][c];
+                if (ch == 'O') ball.localPosition = at;
+                if (ch == '.' || ch == 'O') continue;
+                grid[r * 5 + c].isEmpty = false;
+                if (ch == 'S') continue;
+                Transform t = boxes[next++];
+                t.gameObject.SetActive(true);
+                t.localPosition = at;
+                t.GetComponent<Box>().rowNo = r;
+                t.GetComponent<Box>().clmNo = c;
+                if (ch == 'D') dragged = t;
+            }
+        Engine.Run(0.5f);
+        return dragged;
+    }
+
     [Fact]
-    public void BoxesDragAlongTheirRowAndSnapButNeverIntoTheBallsCell()
+    public void BoxesDragAlongTheirRowAndSnap()
     {
         Begin(GAMEMODE.EASY);
         var ball = Cell(GameConsole.Find("ball").transform);
@@ -108,6 +142,33 @@ public class BallPuzzleTests
         Assert.Equal((from.x + dir, from.y), Cell(box));
         Assert.Equal(55 + 110 * (from.x + dir), box.localPosition.x);
     }
+
+    [Fact]
+    public void ABoxDraggedIntoTheBallPushesItOnAndTheBallFallsWhereTheCellUnderItIsFree()
+    {
+        Begin(GAMEMODE.EASY);
+        Transform box = Layout("DO...", "BB.B.", "..B..");
+        Transform ball = GameConsole.Find("ball").transform;
+        GameConsole.Execute("drag " + Name(At(1, 1)) + " 0 110");
+        Assert.Equal((1, 1), Cell(At(1, 1)));
+        Assert.Equal((1, 0), Cell(ball));
+        GameConsole.Execute("drag " + Name(box) + " 110 0");
+        Engine.Run(1);
+        Assert.Equal((1, 0), Cell(box));
+        Assert.Equal(2, Ball().clmNo);
+        Assert.Equal(1, Ball().rowNo);
+    }
+    // The old level's boxes, destroyed by the click, do not move the new level's ball.
+    [Fact]
+    public void ResetPutsTheNewLevelsBallOnTop()
+    {
+        Begin(GAMEMODE.EASY);
+        Layout(".BBB.", "O....", "B....");
+        GameConsole.Execute("click reset");
+        Engine.Run(0.5f);
+        Assert.Equal(0, Ball().rowNo);
+    }
+    static Ball Ball() { return GameConsole.Find("ball").GetComponent<Ball>(); }
 
     [Fact]
     public void BrainiacStonesStayPut()
@@ -162,31 +223,22 @@ public class BallPuzzleTests
 
     // ---- rules ----
 
-    // One box left on an empty board, the ball (or a stone) in its line beyond empty cells.
+    // A box stops one cell short of the last free cell in its line: the ball, if it lies on the way,
+    // is pushed into that last cell; a stone or a box ends the line.
     [Theory]
-    [InlineData(4, 0, 1, 0, false, -440, 0, 2, 0)]
-    [InlineData(0, 0, 3, 0, false, 440, 0, 2, 0)]
-    [InlineData(2, 6, 2, 1, false, 0, 660, 2, 2)]
-    [InlineData(1, 1, 1, 4, false, 0, -660, 1, 3)]
-    [InlineData(0, 3, 3, 3, true, 440, 0, 2, 3)]
-    [InlineData(3, 6, 3, 2, true, 0, 660, 3, 3)]
-    public void ADragStopsNextToTheBallOrAStone(int col, int row, int otherCol, int otherRow, bool stone, int dx, int dy, int endCol, int endRow)
+    [InlineData(440, 0, 3, 0, 4, 0, "DO...", ".BBBB")]
+    [InlineData(-440, 0, 1, 0, 0, 0, "...OD", "BBBB.")]
+    [InlineData(0, 330, 2, 1, 2, 0, ".....", ".....", "..O..", "..D..")]
+    [InlineData(440, 0, 2, 0, 0, 5, "D..S.", ".....", ".....", ".....", ".....", "O....", "B....")]
+    public void ADragPushesTheBallToTheLastFreeCellAndStopsAtAStone(int dx, int dy, int endCol, int endRow, int ballCol, int ballRow, params string[] rows)
     {
         Begin(GAMEMODE.EASY);
-        GameConsole.Find("ball").SetActive(false);
-        List<BoxGrid> grid = Singleton<BoxCanvas.BoxManager>.Instance.boxGridList;
-        foreach (BoxGrid g in grid) { g.isEmpty = true; g.hasBall = false; }
-        List<Transform> boxes = Boxes();
-        foreach (Transform t in boxes.Skip(1)) t.gameObject.SetActive(false);
-        Box box = boxes[0].GetComponent<Box>();
-        box.rowNo = row; box.clmNo = col;
-        box.transform.localPosition = new Vector2(55 + 110 * col, -55 - 110 * row);
-        grid[row * 5 + col].isEmpty = false;
-        if (stone) grid[otherRow * 5 + otherCol].isEmpty = false;
-        else grid[otherRow * 5 + otherCol].hasBall = true;
-        GameConsole.Execute("drag box(Clone) " + dx + " " + dy);
-        Assert.Equal((endCol, endRow), Cell(box.transform));
-        Assert.Equal((endCol, endRow), (box.clmNo, box.rowNo));
+        Transform box = Layout(rows);
+        GameConsole.Execute("drag " + Name(box) + " " + dx + " " + dy);
+        Engine.Run(0.5f);
+        Assert.Equal((endCol, endRow), Cell(box));
+        Assert.Equal((endCol, endRow), (box.GetComponent<Box>().clmNo, box.GetComponent<Box>().rowNo));
+        Assert.Equal((ballCol, ballRow), (Ball().clmNo, Ball().rowNo));
     }
 
     [Fact]

@@ -100,7 +100,7 @@ namespace BoxCanvas
                 {
                     
                     int i = (rowNo * 5) + index;
-                    if (boxGridList[i].isEmpty && !hasBall)
+                    if (boxGridList[i].isEmpty)
                     {
                         if (boxGridList[i].hasBall)
                         {
@@ -120,7 +120,7 @@ namespace BoxCanvas
                 for (index = clmNo + 1; index < 5; index++)
                 {
                     int i = (rowNo * 5) + index;
-                    if (boxGridList[i].isEmpty && !hasBall)
+                    if (boxGridList[i].isEmpty)
                     {
                         if (boxGridList[i].hasBall)
                         {
@@ -143,7 +143,7 @@ namespace BoxCanvas
                 for (index = rowNo + 1; index < 7; index++)   //maxlimit 7
                 {
                     int i = (index * 5) + clmNo;
-                    if (boxGridList[i].isEmpty && !hasBall)
+                    if (boxGridList[i].isEmpty)
                     {
                         if (boxGridList[i].hasBall)
                         {
@@ -163,7 +163,7 @@ namespace BoxCanvas
                 for (index = rowNo - 1; index >= 0; index--)  //minLimit 0
                 {
                     int i = (index * 5) + clmNo;
-                    if (boxGridList[i].isEmpty && !hasBall)
+                    if (boxGridList[i].isEmpty)
                     {
                         if (boxGridList[i].hasBall)
                         {
