@@ -85,7 +85,7 @@ public class FruitDropLevel : MyUtils {
 		while (fruitsToFall.Count < cnt) {
 
 			
-			int tmpindx = RandomNumber(0, tmpList.Count - 1);
+			int tmpindx = RandomNumber(0, tmpList.Count);
 			fruitsToFall.Add(tmpList[tmpindx]);
 			tmpList.RemoveAt(tmpindx);
 

@@ -1,6 +1,7 @@
 /*
  * The register screen: checks the form, registers the user and opens the login screen on success;
- * its other buttons log in with an existing account or Facebook, or go on without logging in.
+ * its other buttons log in with an existing account or Facebook (which closes it once logged in), or
+ * go on without logging in.
  */
 using System.Collections;
 using UnityEngine;
@@ -77,7 +78,16 @@ public class RegisterScreen : MyUtils {
 
 	public void OnFBLoginPressed(){
 
+		FBLogin.FBLoginCallBack = OnFBLogin;
 		FBLogin.T ().FBLoginpressed ();
+	}
+
+	// A Facebook login that went through closes the screen, as going on to the login screen does.
+	void OnFBLogin(bool loggedIn, string message){
+
+		if (loggedIn && this != null) {
+			Destroy (gameObject);
+		}
 	}
 
 	public void OnContinueWithoutLoginPressed(){

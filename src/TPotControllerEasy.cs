@@ -82,7 +82,7 @@ public class TPotControllerEasy:MyUtils {
 
 		// Because the column sums are distinct, the target identifies exactly one column, which
 		// OnDoubleClicked later finds with IndexOf.
-		targetNumberToFind=columSums[RandomNumber(0,columSums.Count-1)];
+		targetNumberToFind=columSums[RandomNumber(0,columSums.Count)];
 
 		// The grid creator receives gridCoins by ref; the loop below reads every cell, so every
 		// cell must be filled by then.

@@ -158,7 +158,7 @@ public GameObject headingText;
 			numberSums.AddRange(columSums);
 			numberSums.AddRange(rowSums);
 			
-			targetNumberToFind=numberSums[RandomNumber(0,numberSums.Count-1)];
+			targetNumberToFind=numberSums[RandomNumber(0,numberSums.Count)];
 			
 			grideCreater.GetComponent<CoinsGrideCreater>().CreateGride(ref coinImages, ref gridCoins);
 			

@@ -83,14 +83,15 @@ public class AccountTests
     {
         string id = Guid.NewGuid().ToString("N"), first = Name();
         if (user == "existing") http.GetStringAsync(S + "/app/apis/register?username=x" + first + "&email=brainuseremail" + id + "@renreren.com&password=" + id + "&minage=21&maxage=25").Wait();
-        string o = Game("click profile;click OK;click fblogin;screen;click fb31-40;click closeagegroup;wait 0.1;screen;click OK;click continue"
-            + ";click profile;wait 0.1;screen", "FB_USER_ID", user == "unset" ? null : id, "FB_FIRST_NAME", first);
+        string o = Game("click profile;click OK;click fblogin;screen;click fb31-40;click closeagegroup;wait 0.1;screen;click OK;screen"
+            + ";click continue;click profile;wait 0.1;screen", "FB_USER_ID", user == "unset" ? null : id, "FB_FIRST_NAME", first);
         Assert.Equal(user == "new", o.Contains("FbAgeGroupSelecter"));
-        if (user == "unset") Assert.Equal("|You are not logged in, please login or create an account.", Msg(o, 2) + "|" + Msg(o, 3));
+        Assert.Equal(user == "unset", Sc(o, 3).Contains("REGISTERSCREEN"));
+        if (user == "unset") Assert.Equal("|You are not logged in, please login or create an account.", Msg(o, 2) + "|" + Msg(o, 4));
         else
         {
             Assert.Equal("You are logged in successfully.", Msg(o, user == "new" ? 2 : 1));
-            Assert.Contains("agegroup \"" + (user == "new" ? "31-40" : "21-25"), Sc(o, 3));
+            Assert.Contains("agegroup \"" + (user == "new" ? "31-40" : "21-25"), Sc(o, 4));
         }
     }
 

@@ -231,6 +231,24 @@ public class FruitDropRuleTests
         Engine.Reset();
     }
 
+    // The last fruit of a level can fall too, not only when every fruit falls.
+    [Fact]
+    public void TheLastFruitCanFall()
+    {
+        bool seen = false;
+        for (int seed = 0; seed < 50 && !seen; seed++)
+        {
+            Open(GAMEMODE.EASY);
+            UnityEngine.Random.InitState(seed);
+            GameConsole.Execute("click tapscreen");
+            Engine.Run(10);
+            Transform level = UnityEngine.Object.FindObjectOfType<FruitDropLevel>().transform;
+            seen = level.Cast<Transform>().OrderBy(t => int.Parse(t.name.Substring(6))).Last().position.y < 0;
+        }
+        Engine.Reset();
+        Assert.True(seen);
+    }
+
     [Fact]
     public void ScoreGoesToTheServerWhenLoggedIn()
     {

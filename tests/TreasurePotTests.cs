@@ -216,6 +216,24 @@ public class TreasurePotRuleTests
         Assert.Contains(win ? "\"Great Job!\"" : "\"Oops!\"", GameConsole.Screen());
     }
 
+    // Any line can hold the target: the last column in Easy, the bottom row in Brainiac too.
+    [Theory]
+    [InlineData("TPotEasy", 4)]
+    [InlineData("TpotHard", 9)]
+    public void TheLastLineCanBeTheTarget(string scene, int last)
+    {
+        bool seen = false;
+        for (int seed = 0; seed < 100 && !seen; seed++)
+        {
+            Load(scene);
+            UnityEngine.Random.InitState(seed);
+            GameConsole.Execute("click tapscreen");
+            int target;
+            seen = Sums(out target).IndexOf(target) == last;
+        }
+        Assert.True(seen);
+    }
+
     static JsonData Profile()
     {
         return JsonMapper.ToObject(new WWW(WebServices.PROFILEURL()).text)["PROFILE"]["easy"]["game"][2];
