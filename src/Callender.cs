@@ -42,7 +42,7 @@ public class Callender : MyUtils {
 
 
     /// <summary>
-    /// Inclusive range of the year column, giving 117 items.
+    /// Inclusive range of the year column, set by Open; 1900 to 2016 gives 117 items.
     /// </summary>
     int startY = 1900;
     int endY = 2016;
@@ -210,8 +210,9 @@ public class Callender : MyUtils {
     public void CreateDaysColum()
     {
         int day = 1;
-        // Builds all 31 day items and records the real month length in both counters, so
-        // IsInSelectionArea compares later months against it.
+        // Builds all 31 day items; while they are built both counters hold the real month length,
+        // then startDaysCount holds the 31 shown, so the next selection report hides the days the
+        // month lacks.
         int days_count = System.DateTime.DaysInMonth(selectedyear, selectedMonth);
         startDaysCount = days_count;
         selectedDaysCount = startDaysCount;
@@ -228,6 +229,7 @@ public class Callender : MyUtils {
         // daysList is filled only after all 31 items exist; IsInSelectionArea indexes it up to the
         // month length.
         daysList = new List<GameObject>(itemsList);
+        startDaysCount = daysList.Count;
     }
 
 
@@ -235,7 +237,9 @@ public class Callender : MyUtils {
     {
         // Spawns the picker from the Resources prefab named CALLENDER; set CallenderCallback to
         // receive the chosen date.
-        MonoBehaviour.Instantiate(Resources.Load<GameObject>("CALLENDER"));   
+        Callender callender = MonoBehaviour.Instantiate(Resources.Load<GameObject>("CALLENDER")).GetComponent<Callender>();
+        callender.startY = startYear;
+        callender.endY = endYear;
     }
 
     public void CloseCallender()

@@ -97,6 +97,17 @@ public class CallenderTests
         Assert.Equal(new[] { "28 @(130, 640)" }, Chosen("day"));
     }
 
+    [Fact]
+    public void FirstMonthShorterThan31HidesTheDaysItLacks()
+    {
+        Open();
+        Do("wait 0.04"); // the month column has just appeared, the day column not yet
+        Fling("month", 1);
+        Do("wait 1");
+        Assert.StartsWith("2 ", Chosen("month")[0]);
+        Assert.Equal(Enumerable.Range(1, 28).Select(d => d.ToString()), Texts("day"));
+    }
+
     [Theory]
     [InlineData(0, 1, "1900", "2", 28)]
     [InlineData(4, 1, "1904", "2", 29)]
