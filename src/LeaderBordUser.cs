@@ -54,7 +54,7 @@ public class LeaderBordUser : MyUtils {
         }
         else if (ranker.ranktype == LEADERBOARDRANKTYPE.AVGTIME)
         {
-            userData = MyUtils.Round(float.Parse(user.scoredata), 2).ToString() + " " + Translater.TransLate(69);
+            userData = MyUtils.Round(float.Parse(user.scoredata, System.Globalization.CultureInfo.InvariantCulture), 2).ToString() + " " + Translater.TransLate(69);
         }
         else if (ranker.ranktype == LEADERBOARDRANKTYPE.AGEGROUP)
         {

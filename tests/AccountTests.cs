@@ -154,14 +154,15 @@ public class AccountTests
     }
 
     // On a server stand-in of their own: users 1 a, 3 c (21-25), 2 b (50+), 4 d (41-49) and easy rounds
-    // (user, game, points, time, accuracy); a logs in and plays the lines.
+    // (user, game, points, time, accuracy); a logs in and plays the lines on a device whose locale
+    // writes a decimal comma.
     static string Play4(string lines, params int[] rounds)
     {
         GameServer s = new GameServer(0);
         s.Start();
         for (int u = 0; u < 4; u++) User(s.Url, "abcd".Substring(u, 1), new[] { "21&maxage=25", "50&maxage=100", "21&maxage=25", "41&maxage=49" }[u]);
         for (int i = 0; i < rounds.Length; i += 5) Score(s.Url, rounds[i], rounds[i + 1], 0, rounds[i + 2], rounds[i + 3], rounds[i + 4]);
-        try { return Play.Game((Login("a") + lines).Replace(';', '\n'), false, null, "WWW_SERVER", s.Url); }
+        try { return Play.Game((Login("a") + lines).Replace(';', '\n'), false, null, "WWW_SERVER", s.Url, "LC_ALL", "de_DE.UTF-8"); }
         finally { s.Stop(); }
     }
 
@@ -170,13 +171,13 @@ public class AccountTests
     {
         string o = Play4("click leaderboard;click fruitdrop;screen;click left;screen;click right;screen;click score#1;screen;click right"
             + ";click score#2;screen;click bottomback;click treasurepot;click left;screen",
-            1, 2, 50, 0, 80, 2, 2, 70, 0, 90, 3, 2, 30, 0, 95, 4, 2, 20, 0, 60, 1, 3, 30, 40, 0, 2, 3, 20, 30, 0);
+            1, 2, 50, 0, 80, 2, 2, 70, 0, 90, 3, 2, 30, 0, 95, 4, 2, 20, 0, 60, 1, 3, 30, 40, 0, 1, 3, 5, 45, 0, 2, 3, 20, 30, 0);
         Assert.Equal("b,a,c,d|70,50,30,20", Col(o, 1, "name") + "|" + Col(o, 1, "score"));
         Assert.Equal("c,b,a,d|95 %,90 %,80 %,60 %", Col(o, 2, "name") + "|" + Col(o, 2, "score"));
         Assert.Equal("b,a,d|50+,21-25,41-49", Col(o, 3, "name") + "|" + Col(o, 3, "score"));
         Assert.Equal("b|50+", Col(o, 4, "name") + "|" + Col(o, 4, "agegroupsheader"));
         Assert.Equal("a,c|21-25", Col(o, 5, "name") + "|" + Col(o, 5, "agegroupsheader"));
-        Assert.Equal("b,a|30 Sec,40 Sec", Col(o, 6, "name") + "|" + Col(o, 6, "score"));
+        Assert.Equal("b,a|30 Sec,42,5 Sec", Col(o, 6, "name") + "|" + Col(o, 6, "score"));
     }
 
     [Fact]
