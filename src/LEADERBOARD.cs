@@ -270,6 +270,11 @@ public class LEADERBOARD : MyUtils {
             yield return w;
             ShowSpinnerLoader(false);
             Debug.Log(w.text);
+            if (!string.IsNullOrEmpty(w.error))
+            {
+                Dialogs.ShowOKDialog(Translater.TransLate(118));
+                yield break;
+            }
             Hashtable ht = JsonMapper.ToObject<Hashtable>(w.text);
             users = new List<string>();
             userscores = new List<string>();
@@ -314,6 +319,11 @@ public class LEADERBOARD : MyUtils {
         ShowSpinnerLoader(true);
         yield return w;
         ShowSpinnerLoader(false);
+        if (!string.IsNullOrEmpty(w.error))
+        {
+            Dialogs.ShowOKDialog(Translater.TransLate(118));
+            yield break;
+        }
         Hashtable ht = JsonMapper.ToObject<Hashtable>(w.text);
         users = new List<string>();
         userscores = new List<string>();
@@ -350,6 +360,11 @@ public class LEADERBOARD : MyUtils {
             WWW w = WebServices.GetPointLeaderBoard(gameHardness,selectedGame);
             yield return w;
             ShowSpinnerLoader(false);
+            if (!string.IsNullOrEmpty(w.error))
+            {
+                Dialogs.ShowOKDialog(Translater.TransLate(118));
+                yield break;
+            }
             Hashtable ht = JsonMapper.ToObject<Hashtable>(w.text);
             users = new List<string>();
             userscores = new List<string>();
@@ -395,7 +410,14 @@ public class LEADERBOARD : MyUtils {
             yield return w;
             Debug.Log(w.text);
             ShowSpinnerLoader(false);
+            if (!string.IsNullOrEmpty(w.error))
+            {
+                Dialogs.ShowOKDialog(Translater.TransLate(118));
+                yield break;
+            }
             Hashtable ht = JsonMapper.ToObject<Hashtable>(w.text);
+            users = new List<string>();
+            userscores = new List<string>();
             Dictionary<string, AGEGROUPUSERS> dt = new Dictionary<string, AGEGROUPUSERS>();
             if (ht.ContainsKey("Brain"))
             {
@@ -468,6 +490,11 @@ public class LEADERBOARD : MyUtils {
             yield return w;
             ShowSpinnerLoader(false);
             Debug.Log(w.text);
+            if (!string.IsNullOrEmpty(w.error))
+            {
+                Dialogs.ShowOKDialog(Translater.TransLate(118));
+                yield break;
+            }
             Hashtable ht = JsonMapper.ToObject<Hashtable>(w.text);
             users = new List<string>();
             userscores = new List<string>();
