@@ -145,7 +145,7 @@ public class CoinsGrideCreater : MyUtils
             spaceX = coinFixedSize.x;
 
             space2.x = (width - spaceX * cols) / (cols - 1);
-            space2.y = (height - (spaceX * cols)) / (rows - 1);
+            space2.y = (height - (depth * rows)) / (rows - 1);
         }
 
         cellSize = new Vector2(spaceX, depth);
@@ -163,7 +163,7 @@ public class CoinsGrideCreater : MyUtils
                 GameObject go = Instantiate(cellPref) as GameObject;
                 coins.Add(go);
 
-                go.name = "_" + ((rows * row) + column);
+                go.name = "_" + ((cols * row) + column);
 
                 float x = topcenter.x + (leftPadding + (spaceX / 2)) + (column * spaceX) + (column * space2.x);
 
