@@ -58,7 +58,7 @@ public class BoxManager : Singleton<BoxManager>
         int col =(int) Mathf.Floor((xPos - BOX_WH * 0.5f) / (BOX_WH));
         Debug.Log("xPos:" + xPos + " col:" + col + "   yPos:" + yPos + " rowNow:" + rowNow);
 
-        return rowNow + 0.5f;
+        return col + 0.5f;
     }
 
 

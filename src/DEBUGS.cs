@@ -14,6 +14,10 @@ public class DEBUGS : MonoBehaviour {
         Application.logMessageReceived += Logs;
 	}
 
+    void OnDestroy () {
+        Application.logMessageReceived -= Logs;
+    }
+
     void Logs(string logString, string stackTrace, LogType type)
     {
         if(logmsg != string.Empty)

@@ -133,9 +133,17 @@ public class FBLogin : MyUtils
     {
         if (!string.IsNullOrEmpty(result.Error))
         {
+			if (FBLoginCallBack != null)
+			{
+				FBLoginCallBack(false, string.Empty);
+			}
         }
         else if (result.Cancelled)
         {
+			if (FBLoginCallBack != null)
+			{
+				FBLoginCallBack(false, string.Empty);
+			}
         }
         else
         {

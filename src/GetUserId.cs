@@ -63,6 +63,8 @@ public class GetUserId : MyUtils {
 					
 				}
 
+				Destroy (gameObject);
+
 
 			} else {
 

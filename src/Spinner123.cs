@@ -35,8 +35,8 @@ public class Spinner123 : MonoBehaviour {
     // Update is called once per frame
     void Update () {
 
-        // Turns by speed times the fixed timestep each frame.
-        tmp.Rotate(new Vector3(0, 0, Time.fixedDeltaTime * speed));
+        // Turns by speed times the frame's time.
+        tmp.Rotate(new Vector3(0, 0, Time.deltaTime * speed));
 	
 
 	}

@@ -54,7 +54,7 @@ public class Translater : MonoBehaviour
         textList.Add(11, new LanguageTexts("You have lost the game.", "Ha perdido el juego."));
         textList.Add(12, new LanguageTexts("Click on Next to try again!", "Haga click en Siguiente para volver a intentarlo!"));
 
-        textList.Add(13, new LanguageTexts("Keeping your brain razor sharp.", "Listo"));
+        textList.Add(13, new LanguageTexts("Keeping your brain razor sharp.", "Manteniendo tu cerebro bien afilado."));
         textList.Add(14, new LanguageTexts("Profile", "Perfil"));
         textList.Add(15, new LanguageTexts("Settings", "Ajustes"));
         textList.Add(16, new LanguageTexts("Leaderboard", "Clasificación"));
@@ -77,7 +77,7 @@ public class Translater : MonoBehaviour
 
         textList.Add(31, new LanguageTexts("points. You earned the next level.", "puntos. Usted pasó al siguiente nivel."));
         textList.Add(32, new LanguageTexts("Next Level", "Siguiente Nivel"));
-        textList.Add(33, new LanguageTexts("Unlock for free, just watch a short video advertiesment", ""));
+        textList.Add(33, new LanguageTexts("Unlock for free, just watch a short video advertiesment", "Desbloquéalo gratis, solo mira un breve anuncio en video"));
         textList.Add(34, new LanguageTexts("Go", "Go"));
 
         textList.Add(35, new LanguageTexts("Language:", "Idioma:"));
@@ -156,7 +156,7 @@ public class Translater : MonoBehaviour
         textList.Add(98, new LanguageTexts("Select a user name", "Seleccione un nombre de usuario"));
         textList.Add(99, new LanguageTexts("Please select a valid email.", "Por favor, seleccione un correo electrónico válido."));
         textList.Add(100, new LanguageTexts("Please select a password.", "Por favor, seleccione una contraseña."));
-        textList.Add(101, new LanguageTexts("Please select date of birth.", "Por favor, seleccione una contraseña."));
+        textList.Add(101, new LanguageTexts("Please select date of birth.", "Por favor, seleccione la fecha de nacimiento."));
         textList.Add(102, new LanguageTexts("email address is invalid.", "Dirección de correo electrónico es inválida."));
         textList.Add(103, new LanguageTexts("Please fill all the data", "Rellene todos los datos"));
         textList.Add(104, new LanguageTexts("Check your internet connection.", "Comprueba tu conexión a Internet."));
