@@ -54,7 +54,7 @@ public class Translater : MonoBehaviour
         textList.Add(11, new LanguageTexts("You have lost the game.", "Ha perdido el juego."));
         textList.Add(12, new LanguageTexts("Click on Next to try again!", "Haga click en Siguiente para volver a intentarlo!"));
 
-        textList.Add(13, new LanguageTexts("Keeping your brain razor sharp.", "Manteniendo tu cerebro bien afilado."));
+        textList.Add(13, new LanguageTexts("Keeping your brain razor sharp.", "Manteniendo su cerebro bien afilado."));
         textList.Add(14, new LanguageTexts("Profile", "Perfil"));
         textList.Add(15, new LanguageTexts("Settings", "Ajustes"));
         textList.Add(16, new LanguageTexts("Leaderboard", "Clasificación"));
@@ -77,7 +77,7 @@ public class Translater : MonoBehaviour
 
         textList.Add(31, new LanguageTexts("points. You earned the next level.", "puntos. Usted pasó al siguiente nivel."));
         textList.Add(32, new LanguageTexts("Next Level", "Siguiente Nivel"));
-        textList.Add(33, new LanguageTexts("Unlock for free, just watch a short video advertiesment", "Desbloquéalo gratis, solo mira un breve anuncio en video"));
+        textList.Add(33, new LanguageTexts("Unlock for free, just watch a short video advertiesment", "Desbloquee gratis, solo vea un breve anuncio de video"));
         textList.Add(34, new LanguageTexts("Go", "Go"));
 
         textList.Add(35, new LanguageTexts("Language:", "Idioma:"));
