@@ -1,4 +1,4 @@
-// Issue 3: the account, profile, leaderboard and score jobs through the start's console against the
+// The account, profile, leaderboard and score jobs through the start's console against the
 // server stand-in (lines split at ';'); users and scores that a job only reads are seeded over HTTP.
 using System;
 using System.Linq;

@@ -1,4 +1,4 @@
-// Ball Puzzle (issue 6): the jobs played from the start command or, where a move depends on the
+// Ball Puzzle: the jobs played from the start command or, where a move depends on the
 // random board, through the console in this process; and the rules under them.
 using System;
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-// The birth-date picker (issue 7): opened as a caller would, driven by console drags.
+// The birth-date picker: opened as a caller would, driven by console drags.
 using System.Collections.Generic;
 using System.Linq;
 using StandIn;

@@ -1,4 +1,4 @@
-// Issue 5, Fruit Drop: the jobs played as the start command runs the game, and the rules under them.
+// Fruit Drop: the jobs played as the start command runs the game, and the rules under them.
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;

@@ -1,4 +1,4 @@
-// Issue "Make the game build and start": the Home jobs, played through the start's console.
+// The Home jobs, played through the start's console.
 using System;
 using System.IO;
 using StandIn;

@@ -1,4 +1,4 @@
-// Issue 4: Treasure Pot, Easy (TPotEasy) and Brainiac (TpotHard). The jobs are played through the
+// Treasure Pot, Easy (TPotEasy) and Brainiac (TpotHard). The jobs are played through the
 // start's console; the rules under them are checked in-process on the same scenes.
 using System;
 using System.Collections.Generic;
