@@ -40,12 +40,12 @@ public class Basket : MyUtils {
     private Vector2 RectSize()
     {
         Vector3[] corners = new Vector3[4];
-        RectTransform Rect = GetComponent<RectTransform>();
-        Rect.GetLocalCorners(corners);
-        Vector2 ReallScreenSize = new Vector2();
-        ReallScreenSize.x = Vector3.Distance(corners[0], corners[3]);
-        ReallScreenSize.y = Vector3.Distance(corners[0], corners[1]);
-        return ReallScreenSize;
+        RectTransform rectTransform = GetComponent<RectTransform>();
+        rectTransform.GetLocalCorners(corners);
+        Vector2 size = new Vector2();
+        size.x = Vector3.Distance(corners[0], corners[3]);
+        size.y = Vector3.Distance(corners[0], corners[1]);
+        return size;
     }
 
     void OnTriggerEnter2D(Collider2D other)
@@ -78,15 +78,15 @@ public class Basket : MyUtils {
         
         if(isright)
         {
-			GameObject g = rightBoxes[clickCounter - 1];
-            SelectedBoxes.Add(g);
-            g.transform.SetAsLastSibling();
+			GameObject box = rightBoxes[clickCounter - 1];
+            SelectedBoxes.Add(box);
+            box.transform.SetAsLastSibling();
         }
         else
         {
-			GameObject g = wrongBoxes[clickCounter - 1];
-            SelectedBoxes.Add(g);
-            g.transform.SetAsLastSibling();
+			GameObject box = wrongBoxes[clickCounter - 1];
+            SelectedBoxes.Add(box);
+            box.transform.SetAsLastSibling();
 
         }
     }
@@ -155,12 +155,12 @@ public class Basket : MyUtils {
             }
 
 
-            string t = Txt(tapIndexText).text;
+            string tapText = Txt(tapIndexText).text;
 
             if (clickCounter == 1)
             {
-                string[] tmp = t.Split(new char[] { ',', ' ' });
-                Txt(tapIndexText).text = tmp[0];
+                string[] taps = tapText.Split(new char[] { ',', ' ' });
+                Txt(tapIndexText).text = taps[0];
             }
             else
             {

@@ -14,8 +14,7 @@ public class FallingFruit : MonoBehaviour
 
 
         BoxCollider2D col = GetComponent<BoxCollider2D>();
-        Vector2 s = RectSize();
-        col.size = s;
+        col.size = RectSize();
     }
 
 	public Vector3 Reposition(){
@@ -27,12 +26,12 @@ public class FallingFruit : MonoBehaviour
     private Vector2 RectSize()
     {
         Vector3[] corners = new Vector3[4];
-        RectTransform Rect = GetComponent<RectTransform>();
-        Rect.GetLocalCorners(corners);
-        Vector2 ReallScreenSize = new Vector2();
-        ReallScreenSize.x = Vector3.Distance(corners[0], corners[3]);
-        ReallScreenSize.y = Vector3.Distance(corners[0], corners[1]);
-        return ReallScreenSize;
+        RectTransform rectTransform = GetComponent<RectTransform>();
+        rectTransform.GetLocalCorners(corners);
+        Vector2 size = new Vector2();
+        size.x = Vector3.Distance(corners[0], corners[3]);
+        size.y = Vector3.Distance(corners[0], corners[1]);
+        return size;
     }
 
 

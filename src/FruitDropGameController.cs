@@ -410,13 +410,13 @@ public class FruitDropGameController : MyUtils
 			score-=scoreIncrement;
 			tapCounter--;
 			
-			GameObject tmp = clickedBaskets [clickedBaskets.Count - 1];
+			GameObject lastBasket = clickedBaskets [clickedBaskets.Count - 1];
 			
 			
 			clickedBaskets.RemoveAt (clickedBaskets.Count - 1);
 
 
-			tmp.GetComponent<Basket>().OnBackPressed ();
+			lastBasket.GetComponent<Basket>().OnBackPressed ();
 
 
 		if (clickedBaskets.Count == 0) {
@@ -460,9 +460,7 @@ public class FruitDropGameController : MyUtils
 			
 			tapCounter++;
 
-		var t = Txt (bsk.tapIndexText).text;
-
-		if (t == string.Empty) {
+		if (Txt (bsk.tapIndexText).text == string.Empty) {
 
 			Txt (bsk.tapIndexText).text = (tapCounter + 1).ToString ();
 
@@ -546,7 +544,7 @@ public class FruitDropGameController : MyUtils
 				
 				if (fallenFruits [i] != null) {
 					
-					Vector3 tpos = (fallenFruits[i].GetComponent<FallingFruit>().Reposition ());
+					fallenFruits[i].GetComponent<FallingFruit>().Reposition ();
 					
 					
 					
@@ -583,9 +581,9 @@ public class FruitDropGameController : MyUtils
 
 						
 
-						GameObject gs= Instantiate(Resources.Load<GameObject>("fruitFallSound"));
+						GameObject fallSound= Instantiate(Resources.Load<GameObject>("fruitFallSound"));
 
-						Destroy(gs,gs.GetComponent<AudioSource>().clip.length);
+						Destroy(fallSound,fallSound.GetComponent<AudioSource>().clip.length);
 						
 						
 					}
@@ -628,7 +626,7 @@ public class FruitDropGameController : MyUtils
 				
 				if (fallenFruits [i] != null) {
 					
-					Vector3 tpos = (fallenFruits[i].GetComponent<FallingFruit>().Reposition ());
+					fallenFruits[i].GetComponent<FallingFruit>().Reposition ();
 					
 					
 					
@@ -664,8 +662,8 @@ public class FruitDropGameController : MyUtils
 					
 					if(!Settings.isSoundMute){
 
-						GameObject gs= Instantiate(Resources.Load<GameObject>("fruitFallSound"));
-						Destroy(gs,gs.GetComponent<AudioSource>().clip.length);
+						GameObject fallSound= Instantiate(Resources.Load<GameObject>("fruitFallSound"));
+						Destroy(fallSound,fallSound.GetComponent<AudioSource>().clip.length);
 						
 						}
 					

@@ -40,18 +40,18 @@ public class FruitDropLevel : MyUtils {
 		gmc.level = gameObject;
 
 		//extracting fruits that are active in inspector
-		List<GameObject> tmp = new List<GameObject> ();
+		List<GameObject> activeFruits = new List<GameObject> ();
 
 		for(int i=0;i<fruits.Count;i++){
 
 			if(fruits[i].activeSelf){
 
-				tmp.Add(fruits[i]);
+				activeFruits.Add(fruits[i]);
 			}
 
 		}
 
-		fruits = new List<GameObject> (tmp);
+		fruits = new List<GameObject> (activeFruits);
 
 	for (int i = 0; i < fruits.Count; i++) {
 
@@ -77,7 +77,7 @@ public class FruitDropLevel : MyUtils {
 
 	private IEnumerator StartFruitFallEnum(int cnt){
 
-		List<GameObject> tmpList = new List<GameObject> (fruits);
+		List<GameObject> remainingFruits = new List<GameObject> (fruits);
 		
 		fruitsToFall = new List<GameObject> ();
 		
@@ -85,41 +85,41 @@ public class FruitDropLevel : MyUtils {
 		while (fruitsToFall.Count < cnt) {
 
 			
-			int tmpindx = RandomNumber(0, tmpList.Count);
-			fruitsToFall.Add(tmpList[tmpindx]);
-			tmpList.RemoveAt(tmpindx);
+			int pick = RandomNumber(0, remainingFruits.Count);
+			fruitsToFall.Add(remainingFruits[pick]);
+			remainingFruits.RemoveAt(pick);
 
 			
 		}
 		
 		fallenFruits = new List<GameObject> ();
 		
-		int tmpindxx = 0;
+		int nextIndex = 0;
 		
 		while (fallenFruits.Count < cnt) {
 			
 			
-			GameObject g = fruitsToFall[tmpindxx];
+			GameObject g = fruitsToFall[nextIndex];
 			
 			g.transform.SetAsLastSibling ();
 			
 			
 			
-			Vector3 Tpos = Pos(g);
-			Tpos.y = basketPos.y;
+			Vector3 targetPos = Pos(g);
+			targetPos.y = basketPos.y;
 			
 			fallingFruit = g;
 			
 			while (Pos(g).y != basketPos.y) {
 				
-				g.transform.position = Vector3.MoveTowards(Pos(g),Tpos,Time.deltaTime * gmc.fruitFallSpeed);
+				g.transform.position = Vector3.MoveTowards(Pos(g),targetPos,Time.deltaTime * gmc.fruitFallSpeed);
 				
-				if(g.transform.position == Tpos){
+				if(g.transform.position == targetPos){
 
 					if(!Settings.isSoundMute){
 
-						GameObject gs= Instantiate(Resources.Load<GameObject>("fruitFallSound"));
-						Destroy(gs,gs.GetComponent<AudioSource>().clip.length);
+						GameObject fallSound= Instantiate(Resources.Load<GameObject>("fruitFallSound"));
+						Destroy(fallSound,fallSound.GetComponent<AudioSource>().clip.length);
 						
 						}
 
@@ -134,7 +134,7 @@ public class FruitDropLevel : MyUtils {
 		
 
 
-			tmpindxx++;
+			nextIndex++;
 			
 			yield return new WaitForSeconds(gmc.fruitFallDelay);
 		}
@@ -145,9 +145,9 @@ public class FruitDropLevel : MyUtils {
 		
 	}
 	
-	private Vector3 Pos(GameObject gmp){
+	private Vector3 Pos(GameObject go){
 		
-		return gmp.transform.position;
+		return go.transform.position;
 	}
 	
 	

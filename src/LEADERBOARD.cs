@@ -61,7 +61,7 @@ public class LEADERBOARD : MyUtils {
 
     public static void Open()
     {
-        GameObject go = Instantiate(Resources.Load<GameObject>("LEADERBOARD"));
+        Instantiate(Resources.Load<GameObject>("LEADERBOARD"));
     }
 
 	private void Awake ()
@@ -78,7 +78,7 @@ public class LEADERBOARD : MyUtils {
 
     public void OnGameModeChanged(string gmode)
     {
-        GAMEMODE mode = (GAMEMODE)(gmode == "easy" ? 0:1);
+        GAMEMODE mode = gmode == "easy" ? GAMEMODE.EASY : GAMEMODE.HARD;
         if (gameHardness != mode)
         {
             gameHardness = mode;
@@ -171,8 +171,7 @@ public class LEADERBOARD : MyUtils {
             if (tabname == "left")
             {
                 USER_RANKFILTER = selectedGame == GAMECATEGORY.FRUITDROP ? LEADERBOARDRANKTYPE.ACCURACY: LEADERBOARDRANKTYPE.AVGTIME;
-                string possibilityText = (selectedGame == GAMECATEGORY.FRUITDROP) ? Translater.TransLate(88) :Translater.TransLate(136);
-                leaderboardName1Text.text = possibilityText;
+                leaderboardName1Text.text = (selectedGame == GAMECATEGORY.FRUITDROP) ? Translater.TransLate(88) :Translater.TransLate(136);
                 leaderboardName2Text.text = string.Empty;
                 ageGroupsHeader.text = string.Empty;
                 isAgeGroupItemClicked = false;
@@ -418,7 +417,7 @@ public class LEADERBOARD : MyUtils {
             Hashtable ht = JsonMapper.ToObject<Hashtable>(w.text);
             users = new List<string>();
             userscores = new List<string>();
-            Dictionary<string, AGEGROUPUSERS> dt = new Dictionary<string, AGEGROUPUSERS>();
+            Dictionary<string, AGEGROUPUSERS> byUser = new Dictionary<string, AGEGROUPUSERS>();
             if (ht.ContainsKey("Brain"))
             {
                 JsonData jdt = (JsonData)ht["Brain"];
@@ -433,31 +432,31 @@ public class LEADERBOARD : MyUtils {
                         JsonData jsn = JsonMapper.ToObject(json);
                         string uname = jsn["username"].ToString();
                         string pts = jsn["point"].ToString();
-                        string ageg = jsn["AgeKey"].ToString();
-                        string[] sstrage = ageg.Split(new char[] { ' ', '-' });
-                        int a1 = int.Parse(sstrage[0]);
-                        string ag = a1.ToString() + "-" + sstrage[1];
-                        if (!dt.ContainsKey(uname))
+                        string ageKey = jsn["AgeKey"].ToString();
+                        string[] ageBounds = ageKey.Split(new char[] { ' ', '-' });
+                        int minAge = int.Parse(ageBounds[0]);
+                        string ageGroup = minAge.ToString() + "-" + ageBounds[1];
+                        if (!byUser.ContainsKey(uname))
                         {
-                            dt.Add(uname, new AGEGROUPUSERS(uname,ag,pts));
+                            byUser.Add(uname, new AGEGROUPUSERS(uname,ageGroup,pts));
                         }
                     }
                 }
             }
 
-            if (dt.Count > 0)
+            if (byUser.Count > 0)
             {
-                Dictionary<AGEGROUPUSERS, int> dts = new Dictionary<AGEGROUPUSERS, int>();
-                foreach (KeyValuePair<string, AGEGROUPUSERS> entry in dt)
+                Dictionary<AGEGROUPUSERS, int> pointsByUser = new Dictionary<AGEGROUPUSERS, int>();
+                foreach (KeyValuePair<string, AGEGROUPUSERS> entry in byUser)
                 {
-                    dts.Add(entry.Value, entry.Value.points);
+                    pointsByUser.Add(entry.Value, entry.Value.points);
                 }
 
-                var shortedict = from entry in dts orderby entry.Value descending select entry;
+                var byPoints = from entry in pointsByUser orderby entry.Value descending select entry;
                 users = new List<string>();
                 userscores = new List<string>();
 
-                foreach (KeyValuePair<AGEGROUPUSERS, int> entry in shortedict)
+                foreach (KeyValuePair<AGEGROUPUSERS, int> entry in byPoints)
                 {
                     users.Add(entry.Key.username);
                     userscores.Add(entry.Key.agegroup);

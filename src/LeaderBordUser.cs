@@ -26,17 +26,17 @@ public class LeaderBordUser : MyUtils {
         if (enablebtn)
         {
             data.color = highLightedColor;
-            string udrl = "\n";
+            string underline = "\n";
             for(int i = 0;i<strdata.Length;i++)
             {
-                udrl += "_";
+                underline += "_";
             }
-            data.text = strdata + udrl;
+            data.text = strdata + underline;
         }
         return this;
     }
 
-    public void Init(RANKERDATA ranker,GameObject tmp)
+    public void Init(RANKERDATA ranker,GameObject leaderboardObject)
     {
         user = ranker;
         userRank = user.rank.ToString();
@@ -58,8 +58,8 @@ public class LeaderBordUser : MyUtils {
         }
         else if (ranker.ranktype == LEADERBOARDRANKTYPE.AGEGROUP)
         {
-            string[] agegroups = userData.Split(new char[] { '-' });
-            if (int.Parse(agegroups[1]) > 50)
+            string[] ageBounds = userData.Split(new char[] { '-' });
+            if (int.Parse(ageBounds[1]) > 50)
             {
                 userData = "50+";
             }
@@ -70,14 +70,14 @@ public class LeaderBordUser : MyUtils {
         if (ageGroupRankbutton.enabled)
         {
             data.color = highLightedColor;
-            string udrl = "\n";
+            string underline = "\n";
             for (int i = 0; i < userData.Length; i++)
             {
-                udrl += "_";
+                underline += "_";
             }
-            data.text = userData + udrl;
+            data.text = userData + underline;
         }       
-        leaderboard = tmp;
+        leaderboard = leaderboardObject;
     }
 
     public void OnAgeGroupClicked()
