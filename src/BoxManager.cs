@@ -16,7 +16,7 @@ public class BoxManager : Singleton<BoxManager>
 
     void CreateLevel()
     {
-        int row = 2, clm = 3; bool once = true;
+        bool once = true;
         for (int i = 0; i < 8; i++)
         {
             for (int j = 0; j < 5; j++)
@@ -37,7 +37,7 @@ public class BoxManager : Singleton<BoxManager>
                 else
                 {
                     bGrid.isEmpty = false;
-                    GameObject clone = (GameObject)Instantiate(boxGO, transform);
+                    GameObject clone = Instantiate(boxGO, transform);
 
                     clone.transform.localPosition = new Vector2(boxGO.transform.localPosition.x + j * BOX_WH, boxGO.transform.localPosition.y - i * BOX_WH);
                 }

@@ -213,8 +213,7 @@ public class Callender : MyUtils {
         // Builds all 31 day items; while they are built both counters hold the real month length,
         // then startDaysCount holds the 31 shown, so the next selection report hides the days the
         // month lacks.
-        int days_count = System.DateTime.DaysInMonth(selectedyear, selectedMonth);
-        startDaysCount = days_count;
+        startDaysCount = System.DateTime.DaysInMonth(selectedyear, selectedMonth);
         selectedDaysCount = startDaysCount;
         var itemsList = new List<GameObject>();
         for (; day <= 31; day++)
@@ -264,11 +263,11 @@ public class Callender : MyUtils {
     /// Instantiates without a parent, then parents it and resets local position to zero and scale
     /// to one, so the layout group places it and the parent's scale does not shrink it.
     /// </summary>
-    public static GameObject CreateChildInLayout(GameObject pref, GameObject prnt)
+    public static GameObject CreateChildInLayout(GameObject prefab, GameObject parent)
     {
-        GameObject newobj = MonoBehaviour.Instantiate<GameObject>(pref);
+        GameObject newobj = MonoBehaviour.Instantiate<GameObject>(prefab);
         newobj.SetActive(true);
-        newobj.transform.SetParent(prnt.transform);
+        newobj.transform.SetParent(parent.transform);
         newobj.transform.localPosition = Vector3.zero;
         newobj.transform.localScale = Vector3.one;
         return newobj;

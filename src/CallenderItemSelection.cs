@@ -29,16 +29,15 @@ public class CallenderItemSelection : MyUtils {
     ScrollRect scroller;
     public DateType datetype;
     public bool isInited;
-    Vector3 latpos;
+    Vector3 lastPos;
     public Vector3 TargetSelectionPosition()
     {
-        Vector3 currpos = transform.position;
-        return currpos;
+        return transform.position;
     }
     public void Init(Callender cal, int val)
     {
         itemvalue = val;
-        latpos = transform.position;
+        lastPos = transform.position;
 
         bool isIn = cal.IsInSelectionArea(this.transform);
         GetImage().color = isIn ? selectedcolor : normalcolor;
@@ -57,11 +56,11 @@ public class CallenderItemSelection : MyUtils {
             if (currelemy < gotoY)
             {
                 scroller.velocity = Vector2.zero;
-                Vector3 tmppos = contentpannel.position;
+                Vector3 contentPos = contentpannel.position;
 				// Adding the previous frame's offset from item to content places this item exactly
 				// on the selection centre.
-				tmppos.y = selctionCenter.position.y + yOffset;
-                contentpannel.position = tmppos;
+				contentPos.y = selctionCenter.position.y + yOffset;
+                contentpannel.position = contentPos;
             }
         }
 
@@ -72,9 +71,9 @@ public class CallenderItemSelection : MyUtils {
             if (currelemy > gotoY)
             {
                 scroller.velocity = Vector2.zero;
-                Vector3 tmppos = contentpannel.position;
-				tmppos.y = selctionCenter.position.y + yOffset;
-                contentpannel.position = tmppos;
+                Vector3 contentPos = contentpannel.position;
+				contentPos.y = selctionCenter.position.y + yOffset;
+                contentpannel.position = contentPos;
             }
         }
 
@@ -82,9 +81,9 @@ public class CallenderItemSelection : MyUtils {
 
         // Checking only after movement keeps every item from calling Callender every frame; items
         // that have not been initialised are skipped.
-        if (isInited && transform.position != latpos)
+        if (isInited && transform.position != lastPos)
         {
-            latpos = transform.position;
+            lastPos = transform.position;
             bool isIn = callender.IsInSelectionArea(this.transform);
             GetImage().color = isIn ? selectedcolor : normalcolor;
         }

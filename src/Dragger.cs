@@ -11,10 +11,6 @@ public class Dragger : MonoBehaviour
 
 	bool isDown;
 
-	public Dragger()
-	{
-	}
-
 	protected void MobileEvents()
 	{
 		if (cam != null)

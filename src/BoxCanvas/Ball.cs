@@ -21,9 +21,9 @@ namespace BoxCanvas
             {
                 boxGridList[boxGridIndex].hasBall = false;
             }
-            rowNo = (int)(-Mathf.Ceil(transform.localPosition.y / 110));
-            clmNo = (int)Mathf.Floor(transform.localPosition.x / 110);
-            boxGridIndex = (rowNo * 5) + clmNo;
+            rowNo = (int)(-Mathf.Ceil(transform.localPosition.y / Box.BOX_WH));
+            clmNo = (int)Mathf.Floor(transform.localPosition.x / Box.BOX_WH);
+            boxGridIndex = (rowNo * Box.COLUMN_TOTAL) + clmNo;
             if (boxGridIndex < boxGridList.Count)
             {
                 boxGridList[boxGridIndex].hasBall = true;

@@ -66,8 +66,8 @@ namespace BoxCanvas
         public void OnBeginDrag(PointerEventData eventData)
         {
             isHorizontal = Mathf.Abs(eventData.delta.x) > Mathf.Abs(eventData.delta.y);
-            bool hasStones = setBoxRange(isHorizontal);
-            if (hasStones)
+            bool ballInRange = setBoxRange(isHorizontal);
+            if (ballInRange)
             {
                 deltaLimit = DELTA_LIMIT;
             }
@@ -80,18 +80,18 @@ namespace BoxCanvas
         //position example xPos [55,495] yPos[-55,-715]
         public void OnEndDrag(PointerEventData eventData)
         {
-            boxGridList[(rowNo * 5) + clmNo].isEmpty = true;
+            boxGridList[(rowNo * COLUMN_TOTAL) + clmNo].isEmpty = true;
 
-            rowNo = (int)(-Mathf.Ceil(transform.localPosition.y / 110));
-            clmNo = (int)Mathf.Floor(transform.localPosition.x / 110);
+            rowNo = (int)(-Mathf.Ceil(transform.localPosition.y / BOX_WH));
+            clmNo = (int)Mathf.Floor(transform.localPosition.x / BOX_WH);
             transform.localPosition = new Vector2(X_MIN + clmNo * BOX_WH, Y_MAX - rowNo * BOX_WH);
 
-            boxGridList[(rowNo * 5) + clmNo].isEmpty = false;
+            boxGridList[(rowNo * COLUMN_TOTAL) + clmNo].isEmpty = false;
         }
 
         public bool setBoxRange(bool isHorizontal)
         {
-            bool hasBall = false, hasStones = false;
+            bool hasBall = false, ballInRange = false;
             int index;
             if (isHorizontal)
             {
@@ -99,7 +99,7 @@ namespace BoxCanvas
                 for (index = clmNo - 1; index >= 0; index--) //minLimit 0
                 {
                     
-                    int i = (rowNo * 5) + index;
+                    int i = (rowNo * COLUMN_TOTAL) + index;
                     if (boxGridList[i].isEmpty)
                     {
                         if (boxGridList[i].hasBall)
@@ -115,11 +115,11 @@ namespace BoxCanvas
                 }
                 bRange.xMin = X_MIN + (col) * BOX_WH;
 
-                hasStones = hasBall;
+                ballInRange = hasBall;
                 col = clmNo; hasBall = false;
-                for (index = clmNo + 1; index < 5; index++)
+                for (index = clmNo + 1; index < COLUMN_TOTAL; index++)
                 {
-                    int i = (rowNo * 5) + index;
+                    int i = (rowNo * COLUMN_TOTAL) + index;
                     if (boxGridList[i].isEmpty)
                     {
                         if (boxGridList[i].hasBall)
@@ -135,14 +135,14 @@ namespace BoxCanvas
                 }
                 bRange.xMax = X_MIN + (col) * BOX_WH;
 
-                hasStones = hasStones || hasBall;
+                ballInRange = ballInRange || hasBall;
             }
             else
             {
                 int row = rowNo; hasBall = false;
-                for (index = rowNo + 1; index < 7; index++)   //maxlimit 7
+                for (index = rowNo + 1; index < ROW_TOTAL; index++)   //maxlimit 7
                 {
-                    int i = (index * 5) + clmNo;
+                    int i = (index * COLUMN_TOTAL) + clmNo;
                     if (boxGridList[i].isEmpty)
                     {
                         if (boxGridList[i].hasBall)
@@ -158,11 +158,11 @@ namespace BoxCanvas
                 }
                
                 bRange.yMin = Y_MAX - (row) * BOX_WH;
-                hasStones = hasBall;
+                ballInRange = hasBall;
                 row = rowNo; hasBall = false;
                 for (index = rowNo - 1; index >= 0; index--)  //minLimit 0
                 {
-                    int i = (index * 5) + clmNo;
+                    int i = (index * COLUMN_TOTAL) + clmNo;
                     if (boxGridList[i].isEmpty)
                     {
                         if (boxGridList[i].hasBall)
@@ -178,9 +178,9 @@ namespace BoxCanvas
                 }
                 bRange.yMax = Y_MAX - (row) * BOX_WH;
                 
-                hasStones = hasStones || hasBall;
+                ballInRange = ballInRange || hasBall;
             }
-            return hasStones;
+            return ballInRange;
         }
 
 

@@ -88,7 +88,7 @@ namespace BoxCanvas
 
 
                     bGrid.isEmpty = false;
-                    GameObject clone = (GameObject) Instantiate(boxGO,boxContainer,true);
+                    GameObject clone = Instantiate(boxGO,boxContainer,true);
                     clone.transform.localPosition = new Vector2(Box.X_MIN + j * Box.BOX_WH, Box.Y_MAX - i * Box.BOX_WH);
                     Box box = clone.GetComponent<Box>();
                     box.rowNo = i;
@@ -150,7 +150,7 @@ namespace BoxCanvas
         }
         private void putZero(int no_of_zero, int[] rowArr)
         {
-            for (int i = 0; i < 5; i++)
+            for (int i = 0; i < Box.COLUMN_TOTAL; i++)
             {
                 if ((Box.COLUMN_TOTAL - (no_of_zero + i)) <= 0)
                 {
@@ -168,7 +168,7 @@ namespace BoxCanvas
         }
         private void setRow1n2()
         {
-            for (int i = 0; i < 5; i++)
+            for (int i = 0; i < Box.COLUMN_TOTAL; i++)
             {
                 firstRowZero[i] = Random.value > 0.5f ? 1 : 0;
                 secondRowZero[i] = Random.value > 0.5f ? 1 : 0;
