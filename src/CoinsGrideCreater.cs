@@ -54,7 +54,7 @@ public class CoinsGrideCreater : MyUtils
     [SerializeField]
     Vector2 coinFixedSize;
 
-    Vector2 space2;
+    Vector2 cellGap;
     public float rightSideSpace;
 
     [SerializeField]
@@ -82,9 +82,8 @@ public class CoinsGrideCreater : MyUtils
         float width = 0;
         float height = 0;
 
-        float depth = 0;
-        float spaceX = 0;
-        float sapceY = 0;
+        float cellHeight = 0;
+        float cellWidth = 0;
 
         if (!useFixedSizeCoin)
         {
@@ -102,38 +101,38 @@ public class CoinsGrideCreater : MyUtils
 
             if (useRealValue)
             {
-                space2 = space;
-                float x = (width - space2.x * (cols - 1)) / cols;
-                float y = (height - (space2.y * (rows - 1))) / rows;
+                cellGap = space;
+                float x = (width - cellGap.x * (cols - 1)) / cols;
+                float y = (height - (cellGap.y * (rows - 1))) / rows;
                 if (x < y)
                 {
-                    spaceX = x;
-                    depth = x;
+                    cellWidth = x;
+                    cellHeight = x;
                 }
                 else
                 {
-                    spaceX = y;
-                    depth = y;
+                    cellWidth = y;
+                    cellHeight = y;
                 }
             }
             else
             {
-                space2.x = (width * (space.x * .01f)) / (cols - 1);
-                float x = (width - space2.x * (cols - 1)) / cols;
+                cellGap.x = (width * (space.x * .01f)) / (cols - 1);
+                float x = (width - cellGap.x * (cols - 1)) / cols;
 
-                space2.y = (height * (space.y * .01f)) / (rows - 1);
-                float y = (height - (space2.y * (rows - 1))) / rows;
+                cellGap.y = (height * (space.y * .01f)) / (rows - 1);
+                float y = (height - (cellGap.y * (rows - 1))) / rows;
 
 
                 if (x < y)
                 {
-                    spaceX = x;
-                    depth = x;
+                    cellWidth = x;
+                    cellHeight = x;
                 }
                 else
                 {
-                    spaceX = y;
-                    depth = y;
+                    cellWidth = y;
+                    cellHeight = y;
                 }
             }
         }
@@ -141,16 +140,16 @@ public class CoinsGrideCreater : MyUtils
         {
             width = boardWidth;
             height = boardheight;
-            depth = coinFixedSize.y;
-            spaceX = coinFixedSize.x;
+            cellHeight = coinFixedSize.y;
+            cellWidth = coinFixedSize.x;
 
-            space2.x = (width - spaceX * cols) / (cols - 1);
-            space2.y = (height - (depth * rows)) / (rows - 1);
+            cellGap.x = (width - cellWidth * cols) / (cols - 1);
+            cellGap.y = (height - (cellHeight * rows)) / (rows - 1);
         }
 
-        cellSize = new Vector2(spaceX, depth);
+        cellSize = new Vector2(cellWidth, cellHeight);
 
-        Vector3 topcenter = topLeft;
+        Vector3 topLeftCorner = topLeft;
 
         rightSideColumPositions = new List<Vector3>();
 
@@ -160,19 +159,19 @@ public class CoinsGrideCreater : MyUtils
             for (int column = 0; column < cols; column++)
             {
 
-                GameObject go = Instantiate(cellPref) as GameObject;
+                GameObject go = Instantiate(cellPref);
                 coins.Add(go);
 
                 go.name = "_" + ((cols * row) + column);
 
-                float x = topcenter.x + (leftPadding + (spaceX / 2)) + (column * spaceX) + (column * space2.x);
+                float x = topLeftCorner.x + (leftPadding + (cellWidth / 2)) + (column * cellWidth) + (column * cellGap.x);
 
                 potxposition[column] = x;
 
-                float y = (top.y - topPadding) - (row * depth) - (row * space2.y);
+                float y = (top.y - topPadding) - (row * cellHeight) - (row * cellGap.y);
 
                 go.transform.position = new Vector3(x, y, -10);
-                go.transform.localScale = new Vector3(spaceX, depth, .05f);
+                go.transform.localScale = new Vector3(cellWidth, cellHeight, .05f);
                 go.transform.SetParent(this.transform);
                 go.SetActive(true);
 
@@ -180,11 +179,11 @@ public class CoinsGrideCreater : MyUtils
 
             }
 
-            float x2 = topRight.x - spaceX - rightPadding2;
+            float sideX = topRight.x - cellWidth - rightPadding2;
 
-            float y2 = (top.y - topPadding) - (row * depth) - (row * space2.y);
+            float sideY = (top.y - topPadding) - (row * cellHeight) - (row * cellGap.y);
 
-            rightSideColumPositions.Add(new Vector3(x2, y2, -10));
+            rightSideColumPositions.Add(new Vector3(sideX, sideY, -10));
         }
 
         isCoinsCreated = true;
@@ -198,7 +197,7 @@ public class CoinsGrideCreater : MyUtils
 
         for (int i = 0; i < 5; i++)
         {
-            GameObject go = Instantiate(sumIndicaterpref) as GameObject;
+            GameObject go = Instantiate(sumIndicaterpref);
 
             go.transform.position = new Vector3(potxposition[i], draggerPot.transform.position.y, -10);
             go.transform.localScale = new Vector3(cellSize.x, cellSize.y, .05f);
@@ -220,7 +219,7 @@ public class CoinsGrideCreater : MyUtils
 
         for (int i = 0; i < 5; i++)
         {
-            GameObject go = Instantiate(sumIndicaterpref) as GameObject;
+            GameObject go = Instantiate(sumIndicaterpref);
 
             go.transform.position = rightSideColumPositions[i];
             go.transform.localScale = new Vector3(cellSize.x, cellSize.y, .05f);

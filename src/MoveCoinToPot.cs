@@ -11,9 +11,9 @@ public class MoveCoinToPot : MonoBehaviour {
     public TPotControllerhARD controller;  
 
     
-    public void Init(Vector3 t1,Vector3 t2,float speed,TPotControllerhARD tmp)
+    public void Init(Vector3 t1,Vector3 t2,float speed,TPotControllerhARD owner)
     {
-        controller = tmp;
+        controller = owner;
         target1 = t1;
         target2 = t2;
         moveSpeed = speed;
@@ -39,7 +39,7 @@ public class MoveCoinToPot : MonoBehaviour {
             controller.destroyerList.Remove(gameObject);
         }
 		if (!Settings.isSoundMute) {
-			GameObject go=Instantiate(Resources.Load<GameObject>("tpotcoinFall")) as GameObject;
+			GameObject go=Instantiate(Resources.Load<GameObject>("tpotcoinFall"));
 			Destroy (go,go.GetComponent<AudioSource> ().clip.length);
 		}
 

@@ -10,9 +10,9 @@ public class MoveCoinsToPotEasy : MonoBehaviour {
     public TPotControllerhARD controller;  
 
     
-    public void Init(Vector3 t1,float speed,TPotControllerhARD tmp)
+    public void Init(Vector3 t1,float speed,TPotControllerhARD owner)
     {
-        controller = tmp;
+        controller = owner;
         target = t1;
         moveSpeed = speed;
         StartCoroutine(MoveToPot());
@@ -32,7 +32,7 @@ public class MoveCoinsToPotEasy : MonoBehaviour {
             controller.destroyerList.Remove(gameObject);
         }
 		if (!Settings.isSoundMute) {
-			GameObject go=Instantiate(Resources.Load<GameObject>("tpotcoinFall")) as GameObject;
+			GameObject go=Instantiate(Resources.Load<GameObject>("tpotcoinFall"));
 			Destroy (go,go.GetComponent<AudioSource> ().clip.length);
 		}
 

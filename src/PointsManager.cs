@@ -75,10 +75,10 @@ public class PointsManager : Singleton<PointsManager>
         for (int i = 0; i<5; i++)
         {
             int randomIndex = Random.Range(0, values.Length);
-            int ranInt = int.Parse(values[randomIndex] + string.Empty);
+            int sequenceIndex = int.Parse(values[randomIndex] + string.Empty);
             values = values.Remove(randomIndex, 1);
 
-            allPoints[i].PointsValue = sequence[ranInt];
+            allPoints[i].PointsValue = sequence[sequenceIndex];
         }
         pointsTxt.transform.parent.gameObject.SetActive(false);
         resetButton.SetActive(true);

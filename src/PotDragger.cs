@@ -21,14 +21,14 @@ public class PotDragger : Dragger
     {
         yPos = transform.position.y;
 
-        Vector3 tmp = transform.position;
+        Vector3 pos = transform.position;
 
         if (coinCreater.isCoinsCreated)
         {
-            tmp.x = coinCreater.potxposition[0];
+            pos.x = coinCreater.potxposition[0];
         }
 
-        transform.position = tmp;
+        transform.position = pos;
     }
 
     // Update is called once per frame
@@ -51,23 +51,23 @@ public class PotDragger : Dragger
     {
         List<float> botdist = new List<float>();
 
-        float f = transform.position.x;
+        float x = transform.position.x;
 
         for (int i = 0; i < 5; i++)
         {
-            botdist.Add(Mathf.Abs(f - coinCreater.potxposition[i]));
+            botdist.Add(Mathf.Abs(x - coinCreater.potxposition[i]));
 
         }
 
         int index = botdist.IndexOf(Mathf.Min(botdist.ToArray()));
 
-        f = coinCreater.potxposition[index];
+        x = coinCreater.potxposition[index];
 
-        Vector3 tmppos = transform.position;
+        Vector3 pos = transform.position;
 
-        tmppos.x = f;
+        pos.x = x;
 
-        transform.position = tmppos;
+        transform.position = pos;
 
         clickCounter++;
         positionIndex = index;

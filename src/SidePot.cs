@@ -73,17 +73,15 @@ public class SidePot : Dragger
     {
         potPos = transform.position;
 
-        GameObject boxcol = potCollider.gameObject;
+        GameObject pot = potCollider.gameObject;
 
-        Vector3 dest = boxcol.transform.position;
+        Vector3 dest = pot.transform.position;
 
         dest.x = transform.position.x;
 
-        while (boxcol.transform.position != dest)
+        while (pot.transform.position != dest)
         {
-            Vector3 p = boxcol.transform.position;
-
-            boxcol.transform.position = Vector3.MoveTowards(p, dest, Time.deltaTime * 10);
+            pot.transform.position = Vector3.MoveTowards(pot.transform.position, dest, Time.deltaTime * 10);
 
             yield return null;
         }

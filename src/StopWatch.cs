@@ -8,11 +8,11 @@ public class StopWatch : MonoBehaviour
     float _elapsedTime;
 
     //to run countdown for given time duration
-    public void StartCountDown(float duartion)
+    public void StartCountDown(float duration)
     {
         StopAllCoroutines();
         isPlaying = true;
-        StartCoroutine(countdown(duartion));
+        StartCoroutine(countdown(duration));
 
     }
 
@@ -33,17 +33,17 @@ public class StopWatch : MonoBehaviour
 
     } 
 
-    IEnumerator countdown(float duartion)
+    IEnumerator countdown(float duration)
     {
         _elapsedTime = 0;
-        float stratTime = Time.time;
-        while (isPlaying && _elapsedTime <= duartion)
+        float startTime = Time.time;
+        while (isPlaying && _elapsedTime <= duration)
         {
-            _elapsedTime = Time.time - stratTime;
+            _elapsedTime = Time.time - startTime;
             OnEveryCountdown(_elapsedTime);
             yield return new WaitForSeconds(Time.deltaTime);
         }
-        if (StopWatch.timeUp != null && _elapsedTime > duartion)
+        if (StopWatch.timeUp != null && _elapsedTime > duration)
         {
             Debug.Log("time up");
             StopWatch.timeUp();

@@ -64,19 +64,19 @@ public class TPotControllerEasy:MyUtils {
 		ColumnNumbers=new List<List<int>>();
 		gridCoins=new GameObject[5,5];
 		while(columSums.Count<5){
-			List<int> tmppts=new List<int>();
+			List<int> columnValues=new List<int>();
 			List<int> points=CoinPoints;
 			int colSum=0;
 			for(int i=0;i<5;i++){
-				int tmprand=RandomNumber(0,points.Count);
-				int tmppoint=points[tmprand];
-				tmppts.Add(tmppoint);
-				colSum+=tmppoint;
-				points.RemoveAt(tmprand);
+				int randomIndex=RandomNumber(0,points.Count);
+				int coinValue=points[randomIndex];
+				columnValues.Add(coinValue);
+				colSum+=coinValue;
+				points.RemoveAt(randomIndex);
 			}
 			if(!columSums.Contains(colSum)){
 				columSums.Add(colSum);
-				ColumnNumbers.Add(tmppts);
+				ColumnNumbers.Add(columnValues);
 			}
 		}
 
@@ -173,13 +173,13 @@ public class TPotControllerEasy:MyUtils {
 		
 		finishedTime=TimerClock.T(timer).time;
 		
-		int potIndexToFal=dragginPot.GetComponent<PotDragger>().positionIndex;
+		int selectedIndex=dragginPot.GetComponent<PotDragger>().positionIndex;
 		// Example: columSums [200,181,151,196,101] and target 151 give rightIndex 2, so the pot
 		// must sit at position 2 to win.
 		int rightIndex=columSums.IndexOf(targetNumberToFind);
-		bool won=rightIndex==potIndexToFal;
+		bool won=rightIndex==selectedIndex;
 		
-		StartCoroutine(MoveCoinsToPot(rightIndex,potIndexToFal,won));
+		StartCoroutine(MoveCoinsToPot(rightIndex,selectedIndex,won));
 	}
 
 	/// <summary>
@@ -188,13 +188,13 @@ public class TPotControllerEasy:MyUtils {
 	/// straight down to the pot's height, and the result is shown and sent only after they all
 	/// arrive.
 	/// </summary>
-	IEnumerator MoveCoinsToPot(int rightIndex,int potindxxx,bool won){
+	IEnumerator MoveCoinsToPot(int rightIndex,int selectedIndex,bool won){
 		bgSound.SetActive(false);
 		if(won)
 		{
 			if(!Settings.isSoundMute)
 			{
-				GameObject obj=Instantiate(Resources.Load<GameObject>("rightRowCoins")) as GameObject;
+				GameObject obj=Instantiate(Resources.Load<GameObject>("rightRowCoins"));
 				Destroy(obj,obj.GetComponent<AudioSource>().clip.length);
 			}
 		}
@@ -202,48 +202,48 @@ public class TPotControllerEasy:MyUtils {
 		{
 			if(!Settings.isSoundMute)
 			{
-				GameObject obj=Instantiate(Resources.Load<GameObject>("wrongRowCoins")) as GameObject;
+				GameObject obj=Instantiate(Resources.Load<GameObject>("wrongRowCoins"));
 				Destroy(obj,obj.GetComponent<AudioSource>().clip.length);
 			}
 		}
 		
 		float ypos=dragginPot.transform.position.y;
-		List<GameObject> tmpcoins=new List<GameObject>();
+		List<GameObject> chosenCoins=new List<GameObject>();
 		for(int i=0; i < 5; i++){
-			tmpcoins.Add(gridCoins[i,potindxxx]);
+			chosenCoins.Add(gridCoins[i,selectedIndex]);
 		}
 		
 		bool isGoingDown=true;
 		
 		// On a miss the flash shows the column the player should have picked; on a hit both
 		// indexes name the same column.
-		if( potindxxx!=rightIndex){
-			List<GameObject> gmp=new List<GameObject>();
+		if( selectedIndex!=rightIndex){
+			List<GameObject> rightCoins=new List<GameObject>();
 			for(int i=0; i < 5; i++){
-				gmp.Add(gridCoins[i,rightIndex]);
+				rightCoins.Add(gridCoins[i,rightIndex]);
 			}
-			yield return StartCoroutine(ColorFlash(gmp));
+			yield return StartCoroutine(ColorFlash(rightCoins));
 			
 		}
 		else
 		{
-			yield return StartCoroutine(ColorFlash(tmpcoins));
+			yield return StartCoroutine(ColorFlash(chosenCoins));
 		}
 		
 		// Each frame moves every coin up to 7 units per second toward the pot's y; a coin's fall
 		// sound plays on the frame it lands, once per coin.
 		while(isGoingDown){
 			for(int i=0; i < 5; i++){
-				Vector3 p=tmpcoins[i].transform.position;
+				Vector3 p=chosenCoins[i].transform.position;
 				Vector3 tp=new Vector3(p.x,ypos,p.z);
 				if(p!=tp){
 					p=Vector3.MoveTowards(p,tp,Time.deltaTime*7);
-					tmpcoins[i].transform.position=p;
+					chosenCoins[i].transform.position=p;
 					if(p==tp)
 					{
 						if(!Settings.isSoundMute)
 						{
-							GameObject obj=Instantiate(Resources.Load<GameObject>("tpotcoinFall")) as GameObject;
+							GameObject obj=Instantiate(Resources.Load<GameObject>("tpotcoinFall"));
 							Destroy(obj,obj.GetComponent<AudioSource>().clip.length);
 						}
 					}
@@ -253,7 +253,7 @@ public class TPotControllerEasy:MyUtils {
 			// all five coins are at the target height.
 			bool isDone=true;
 			for(int i=0; i < 5; i++){
-				Vector3 p=tmpcoins[i].transform.position;
+				Vector3 p=chosenCoins[i].transform.position;
 				Vector3 tp=new Vector3(p.x,ypos,p.z);
 				if(p!=tp)
 				{
@@ -286,7 +286,7 @@ public class TPotControllerEasy:MyUtils {
 		Txt(TimerClock.T(timer).timetxt).text=string.Empty;
 		gameOverpannel.SetActive(true);
 		grideCreater.GetComponent<CoinsGrideCreater>().ShowPoints();
-		grideCreater.GetComponent<CoinsGrideCreater>().IndicateRightWrong(rightIndex,potindxxx);
+		grideCreater.GetComponent<CoinsGrideCreater>().IndicateRightWrong(rightIndex,selectedIndex);
 		
 		// A win scores the target sum itself and a loss scores 0; the remaining time is rounded to
 		// whole seconds.
@@ -298,41 +298,41 @@ public class TPotControllerEasy:MyUtils {
 	/// the whole flash about 1.6 s. MoveTowards returns the target exactly once it is within reach,
 	/// so the != checks end.
 	/// </summary>
-	IEnumerator ColorFlash(List<GameObject> gmp){
+	IEnumerator ColorFlash(List<GameObject> coins){
 		float alfa=1;
 		while(alfa!=0.2f){
 			alfa=Mathf.MoveTowards(alfa,0.2f,Time.deltaTime*2);
 			for(int i=0; i < 5; i++){
-				Color clr= gmp[i].GetComponent<SpriteRenderer>().color;
+				Color clr= coins[i].GetComponent<SpriteRenderer>().color;
 				clr.a=alfa;
-				gmp[i].GetComponent<SpriteRenderer>().color=clr;
+				coins[i].GetComponent<SpriteRenderer>().color=clr;
 			}
 			yield return null;
 		}
 		while(alfa!=1){
 			alfa=Mathf.MoveTowards(alfa,1,Time.deltaTime*2);
 			for(int i=0; i < 5; i++){
-				Color clr= gmp[i].GetComponent<SpriteRenderer>().color;
+				Color clr= coins[i].GetComponent<SpriteRenderer>().color;
 				clr.a=alfa;
-				gmp[i].GetComponent<SpriteRenderer>().color=clr;
+				coins[i].GetComponent<SpriteRenderer>().color=clr;
 			}
 			yield return null;
 		}
 		while(alfa!=0.2f){
 			alfa=Mathf.MoveTowards(alfa,0.2f,Time.deltaTime*2);
 			for(int i=0; i < 5; i++){
-				Color clr= gmp[i].GetComponent<SpriteRenderer>().color;
+				Color clr= coins[i].GetComponent<SpriteRenderer>().color;
 				clr.a=alfa;
-				gmp[i].GetComponent<SpriteRenderer>().color=clr;
+				coins[i].GetComponent<SpriteRenderer>().color=clr;
 			}
 			yield return null;
 		}
 		while(alfa!=1){
 			alfa=Mathf.MoveTowards(alfa,1,Time.deltaTime*2);
 			for(int i=0; i < 5; i++){
-				Color clr= gmp[i].GetComponent<SpriteRenderer>().color;
+				Color clr= coins[i].GetComponent<SpriteRenderer>().color;
 				clr.a=alfa;
-				gmp[i].GetComponent<SpriteRenderer>().color=clr;
+				coins[i].GetComponent<SpriteRenderer>().color=clr;
 			}
 			yield return null;
 		}

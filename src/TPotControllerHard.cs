@@ -43,16 +43,16 @@ public GameObject headingText;
 	/// coinLineIndexes uses.
 	/// </summary>
 	public GameObject[] GrideCoinsList{get{
-			GameObject[] gm=new GameObject[25];
-			int t=0;
+			GameObject[] coins=new GameObject[25];
+			int index=0;
 		for(int i=0; i < 5; i++){
 			for(int j=0; j < 5; j++){
-				gm[t]=gridCoins[i,j];
+				coins[index]=gridCoins[i,j];
 
-				t++;
+				index++;
 			}
 		}
-		 return gm;}}
+		 return coins;}}
 
 	public List<int> CoinPoints{get{return new List<int>(new int[]{1,5,20,25,50,100});}}
 	
@@ -96,19 +96,19 @@ public GameObject headingText;
 		// Same column draw as the easy round: five of the six values per column, with distinct
 		// sums between 101 and 200.
 		while(columSums.Count<5){
-			List<int> tmppts=new List<int>();
+			List<int> columnValues=new List<int>();
 			List<int> points=CoinPoints;
 			int colSum=0;
 			for(int i=0;i<5;i++){
-				int tmprand=RandomNumber(0,points.Count);
-				int tmppoint=points[tmprand];
-				tmppts.Add(tmppoint);
-				colSum+=tmppoint;
-				points.RemoveAt(tmprand);
+				int randomIndex=RandomNumber(0,points.Count);
+				int coinValue=points[randomIndex];
+				columnValues.Add(coinValue);
+				colSum+=coinValue;
+				points.RemoveAt(randomIndex);
 			}
 			if(!columSums.Contains(colSum)){
 				columSums.Add(colSum);
-				ColumnNumbers.Add(tmppts);
+				ColumnNumbers.Add(columnValues);
 			}
 		}
 		
@@ -119,8 +119,7 @@ public GameObject headingText;
 			int rowsum=0;
 			bool restart=false;
 			for(int j=0; j < ColumnNumbers[i].Count;j++){
-				int nmbr=ColumnNumbers[j][i];
-				rowsum+=nmbr;
+				rowsum+=ColumnNumbers[j][i];
 			}
 			if(columSums.Contains(rowsum)){
 				restart=true;
@@ -243,9 +242,8 @@ public GameObject headingText;
 
 		finishedTime=TimerClock.T(timer).time;
 
-		int potIndexToFal=potIndex;
 		int rightIndex=numberSums.IndexOf(targetNumberToFind);
-		bool won=rightIndex==potIndexToFal;
+		bool won=rightIndex==potIndex;
 
 		StartCoroutine(MoveCoinsToPot(potIndex,rightIndex,won));
 		
@@ -255,11 +253,11 @@ public GameObject headingText;
 
 		finishedTime=TimerClock.T(timer).time;
 
-		int potIndexToFal=dragginPot.GetComponent<PotDragger>().positionIndex;
+		int selectedIndex=dragginPot.GetComponent<PotDragger>().positionIndex;
 		int rightIndex=numberSums.IndexOf(targetNumberToFind);
-		bool won=rightIndex==potIndexToFal;
+		bool won=rightIndex==selectedIndex;
 
-		StartCoroutine(MoveCoinsToPot(potIndexToFal,rightIndex,won));
+		StartCoroutine(MoveCoinsToPot(selectedIndex,rightIndex,won));
 	}
 	
 	/// <summary>
@@ -267,14 +265,14 @@ public GameObject headingText;
 	/// anything moves; the chosen line's coins are then collected through coinLineIndexes and
 	/// GrideCoinsList.
 	/// </summary>
-	IEnumerator MoveCoinsToPot(int selectedIndex,int rightindxx,bool won){
+	IEnumerator MoveCoinsToPot(int selectedIndex,int rightIndex,bool won){
 		
 		bgsound.SetActive(false);
 		if(won)
 		{
 			if(!Settings.isSoundMute)
 			{
-				GameObject obj=Instantiate(Resources.Load<GameObject>("rightRowCoins")) as GameObject;
+				GameObject obj=Instantiate(Resources.Load<GameObject>("rightRowCoins"));
 				Destroy(obj,obj.GetComponent<AudioSource>().clip.length);
 			}
 		}
@@ -282,18 +280,17 @@ public GameObject headingText;
 		{
 			if(!Settings.isSoundMute)
 			{
-				GameObject obj=Instantiate(Resources.Load<GameObject>("wrongRowCoins")) as GameObject;
+				GameObject obj=Instantiate(Resources.Load<GameObject>("wrongRowCoins"));
 				Destroy(obj,obj.GetComponent<AudioSource>().clip.length);
 			}
 			
 		}
 		
-		yield return StartCoroutine(ColorFlash(rightindxx));
+		yield return StartCoroutine(ColorFlash(rightIndex));
 		
-		float ypos=dragginPot.transform.position.y;
 		
-		List<GameObject> tmpcn=new List<GameObject>(GrideCoinsList);
-		List<GameObject> tmpcoins=new List<GameObject>();
+		List<GameObject> allCoins=new List<GameObject>(GrideCoinsList);
+		List<GameObject> chosenCoins=new List<GameObject>();
 
 
 		List<int> indxes=new List<int>(coinLineIndexes[selectedIndex]);
@@ -304,19 +301,18 @@ public GameObject headingText;
 
 		
 		for(int i=0; i < indxes.Count; i++){
-			tmpcoins.Add(tmpcn[indxes[i]]);
-			destroyerList.Add(tmpcn[indxes[i]]);
+			chosenCoins.Add(allCoins[indxes[i]]);
+			destroyerList.Add(allCoins[indxes[i]]);
 		}
 		
-		bool isGoingDown=true;
 	
 		// Indexes above 4 are rows; their movers are given the side pot's position and that point
 		// lowered to the dragging pot's height.
 		if( selectedIndex>4){
 			Vector3 orgpotpos=SidePot.potPos;
 			Vector3 tpotpos=new Vector3(orgpotpos.x,dragginPot.transform.position.y,orgpotpos.z);
-			for(int i=0; i < tmpcoins.Count; i++){
-				tmpcoins[i].AddComponent<MoveCoinToPot>().Init(orgpotpos,tpotpos,10,this);
+			for(int i=0; i < chosenCoins.Count; i++){
+				chosenCoins[i].AddComponent<MoveCoinToPot>().Init(orgpotpos,tpotpos,10,this);
 			}
 			while(destroyerList.Count>0)
 			{
@@ -331,12 +327,11 @@ public GameObject headingText;
 			destroyerList=new List<GameObject>() ;
 
 			
-			for(int i=0; i < tmpcoins.Count; i++){
-					Vector3 p=tmpcoins[i].transform.position;
-				Vector3 tp=p;
+			for(int i=0; i < chosenCoins.Count; i++){
+				Vector3 tp=chosenCoins[i].transform.position;
 				tp.y=potobj.transform.position.y;
-				destroyerList.Add(tmpcoins[i]);
-					tmpcoins[i].AddComponent<MoveCoinsToPotEasy>().Init(tp,10,this);
+				destroyerList.Add(chosenCoins[i]);
+					chosenCoins[i].AddComponent<MoveCoinsToPotEasy>().Init(tp,10,this);
 			
 			}
 			while(destroyerList.Count>0)
@@ -361,7 +356,7 @@ public GameObject headingText;
 		}
 		Txt(TimerClock.T(timer).timetxt).text=string.Empty;
 		gameOverpannel.SetActive(true);
-		grideCreater.GetComponent<CoinsGrideCreater>().IndicateRightWrong(rightindxx,selectedIndex);
+		grideCreater.GetComponent<CoinsGrideCreater>().IndicateRightWrong(rightIndex,selectedIndex);
 		
 		// Scores the target sum on a win and 0 on a loss, with the remaining time rounded to whole
 		// seconds.
@@ -379,11 +374,11 @@ public GameObject headingText;
 	/// per leg and about 1.6 s in all.
 	/// </summary>
 	IEnumerator ColorFlash(int lineIndex){
-		List<GameObject> gmp=new List<GameObject>();
+		List<GameObject> lineCoins=new List<GameObject>();
 		List<int> indxes=new List<int>(coinLineIndexes[lineIndex]);
-		List<GameObject> tmpcn=new List<GameObject>(GrideCoinsList);
+		List<GameObject> allCoins=new List<GameObject>(GrideCoinsList);
 		for(int i=0; i < indxes.Count; i++){
-			gmp.Add(tmpcn[indxes[i]]);
+			lineCoins.Add(allCoins[indxes[i]]);
 		}
 		float alfa=1;
 		float speed=2;
@@ -392,18 +387,18 @@ public GameObject headingText;
 		while(alfa!=0.2f){
 			alfa=Mathf.MoveTowards(alfa,0.2f,Time.deltaTime*speed);
 			for(int i=0; i < 5; i++){
-				Color clr= gmp[i].GetComponent<SpriteRenderer>().color;
+				Color clr= lineCoins[i].GetComponent<SpriteRenderer>().color;
 				clr.a=alfa;
-				gmp[i].GetComponent<SpriteRenderer>().color=clr;
+				lineCoins[i].GetComponent<SpriteRenderer>().color=clr;
 			}
 			yield return null;
 		}
 		while(alfa!=1){
 			alfa=Mathf.MoveTowards(alfa,1,Time.deltaTime*speed);
 			for(int i=0; i < 5; i++){
-				Color clr= gmp[i].GetComponent<SpriteRenderer>().color;
+				Color clr= lineCoins[i].GetComponent<SpriteRenderer>().color;
 				clr.a=alfa;
-				gmp[i].GetComponent<SpriteRenderer>().color=clr;
+				lineCoins[i].GetComponent<SpriteRenderer>().color=clr;
 			}
 			yield return null;
 		}

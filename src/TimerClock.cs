@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections;
 using UnityEngine.UI;
 public class TimerClock : MyUtils {
-    int seconds1;
+    int shownSeconds;
     public static System.Action TimeUpCallback;
     [SerializeField]
     Transform timerNiddle;
@@ -35,12 +35,12 @@ public class TimerClock : MyUtils {
         {
 
             time += Time.deltaTime;
-            int tmm = Mathf.RoundToInt(time);
-            if (tmm != seconds1)
+            int seconds = Mathf.RoundToInt(time);
+            if (seconds != shownSeconds)
             {
-                seconds1 = tmm;
-                string strtmp = seconds1 < 10 ? "0" + seconds1 : seconds1.ToString();
-                Txt(timetxt).text = Translater.TransLate(3)+" : " +strtmp;
+                shownSeconds = seconds;
+                string secondsText = shownSeconds < 10 ? "0" + shownSeconds : shownSeconds.ToString();
+                Txt(timetxt).text = Translater.TransLate(3)+" : " +secondsText;
             }
             timerNiddle.localEulerAngles = new Vector3(0, 180, 360 * (timeFraction * time));
             if (time >= totalTime)
