@@ -6,8 +6,6 @@ using UnityEngine.UI;
 using UnityEngine;
 public class ButtonSound :MyUtils {
     
-
-    private static UnityEngine.Events.UnityAction cu;
     void Awake()
     {
    

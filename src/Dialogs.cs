@@ -8,10 +8,6 @@ public class Dialogs : MyUtils
 {	
 	public OKDialog okdialog;
 
-	public Dialogs()
-	{
-	}
-
 	public static Dialogs T{
 		get{
 			return Dialogs.FindObjectOfType<Dialogs>();
@@ -20,7 +16,7 @@ public class Dialogs : MyUtils
 
 	public static Dialogs Instance()
 	{
-        GameObject g = Instantiate(Resources.Load<GameObject>("DIALOGS")) as GameObject;
+        GameObject g = Instantiate(Resources.Load<GameObject>("DIALOGS"));
 		return g.GetComponent<Dialogs>();
 	}
 
@@ -31,9 +27,9 @@ public class Dialogs : MyUtils
         {
 			T.okdialog.ShoMessage(msg);
         }else{
-			Dialogs D = Instance();
-			D.okdialog.Init();
-			D.okdialog.ShoMessage(msg);
+			Dialogs dialogs = Instance();
+			dialogs.okdialog.Init();
+			dialogs.okdialog.ShoMessage(msg);
         }
     }
 
@@ -43,9 +39,9 @@ public class Dialogs : MyUtils
 		{
 			T.okdialog.ShoMessage(msg, callback);
 		}else{
-			Dialogs D = Instance();
-			D.okdialog.Init();
-			D.okdialog.ShoMessage(msg, callback);
+			Dialogs dialogs = Instance();
+			dialogs.okdialog.Init();
+			dialogs.okdialog.ShoMessage(msg, callback);
 		}
 	}
 }

@@ -10,16 +10,12 @@ public class FBAgeGroupSelecter : MonoBehaviour
 	public string minage = "21";
 	public string maxage = "25";
 
-	public FBAgeGroupSelecter()
-	{
-	}
-
-	public static void Open(FBLogin tmpfb)
+	public static void Open(FBLogin fbLogin)
 	{
 		GameObject obj = Instantiate(Resources.Load<GameObject>("FbAgeGroupSelecter"));
-		var single = obj.GetComponent<FBAgeGroupSelecter>();
+		var selecter = obj.GetComponent<FBAgeGroupSelecter>();
 
-		single.fblogin = tmpfb;
+		selecter.fblogin = fbLogin;
 
 		obj.SetActive(true);
 	}

@@ -205,14 +205,14 @@ public class FBLogin : MyUtils
                 if (data.ContainsKey("Brain"))
                 {
 
-					Dictionary<string, string> D = JsonMapper.ToObject<Dictionary<string, string>>(JsonMapper.ToObject(w.text)["Brain"].ToJson());
+					Dictionary<string, string> brain = JsonMapper.ToObject<Dictionary<string, string>>(JsonMapper.ToObject(w.text)["Brain"].ToJson());
 
-                    if (D.ContainsKey("res_code"))
+                    if (brain.ContainsKey("res_code"))
                     {
-                        if (D["res_code"] == "1")
+                        if (brain["res_code"] == "1")
                         {
                             STATICS.isLoggedIn = true;
-                            STATICS.UserId = D["UserID"];
+                            STATICS.UserId = brain["UserID"];
 
 							Dialogs.ShowOKDialog(Translater.TransLate(94));
 
@@ -226,7 +226,7 @@ public class FBLogin : MyUtils
                         }
                         else
                         {
-                            string errormsg = D["res_msg"];
+                            string errormsg = brain["res_msg"];
 
                             if (errormsg.Equals("You are not a registered user."))
                             {
@@ -278,8 +278,6 @@ public class FBLogin : MyUtils
     {
         ShowSpinnerLoader(true);
 
-		string selecteddob = selectedyy.ToString() + "-" + selectedmm.ToString() + "-" + selectedd.ToString();
-
 		WWW w = WebServices.RegisterUrl(minage, maxage);
 
         yield return w;
@@ -299,9 +297,9 @@ public class FBLogin : MyUtils
         else
         {
 
-            JsonData tmpdata = JsonMapper.ToObject(w.text);
+            JsonData reply = JsonMapper.ToObject(w.text);
 
-            string successcode = tmpdata[0]["res_code"].ToString();
+            string successcode = reply[0]["res_code"].ToString();
 
             if (successcode == "1")
             {
@@ -309,7 +307,7 @@ public class FBLogin : MyUtils
 			}
             else
             {
-                string msg = tmpdata[0]["res_msg"].ToString();
+                string msg = reply[0]["res_msg"].ToString();
                 if (msg.Equals("Email id already in taken."))
                 {
 					Dialogs.ShowOKDialog(Translater.TransLate(117));

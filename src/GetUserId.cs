@@ -9,12 +9,12 @@ public class GetUserId : MyUtils {
 
 		
 
-		GameObject h = new GameObject ("useridgettting");
-		DontDestroyOnLoad (h);
+		GameObject holder = new GameObject ("useridgettting");
+		DontDestroyOnLoad (holder);
 
-		GetUserId g = h.AddComponent<GetUserId> ();
+		GetUserId getter = holder.AddComponent<GetUserId> ();
 
-		g.StartCoroutine (g.DownloadProfileData ());
+		getter.StartCoroutine (getter.DownloadProfileData ());
 		
 	}
 
@@ -45,21 +45,21 @@ public class GetUserId : MyUtils {
 
 
 
-				Hashtable wR = JsonMapper.ToObject<Hashtable> (jsn);
+				Hashtable replyTable = JsonMapper.ToObject<Hashtable> (jsn);
 				
-				JsonData jsonDataWHoleResponse = JsonMapper.ToObject (jsn);
+				JsonData reply = JsonMapper.ToObject (jsn);
 				
-				if (wR.ContainsKey ("PROFILE")) {
+				if (replyTable.ContainsKey ("PROFILE")) {
 					
-					JsonData profileData = JsonMapper.ToObject (jsonDataWHoleResponse ["PROFILE"].ToJson ());
+					JsonData profileData = JsonMapper.ToObject (reply ["PROFILE"].ToJson ());
 
-						STATICS.Email = jsonDataWHoleResponse ["usermail"].ToString ();
+						STATICS.Email = reply ["usermail"].ToString ();
 
-						STATICS.UserName = jsonDataWHoleResponse ["UserName"].ToString ();
+						STATICS.UserName = reply ["UserName"].ToString ();
 
 
 
-						STATICS.AgeGroup = jsonDataWHoleResponse["AgeGroup"].ToString();
+						STATICS.AgeGroup = reply["AgeGroup"].ToString();
 					
 				}
 

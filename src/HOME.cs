@@ -62,10 +62,10 @@ public class HOME : MyUtils {
 	}
 
 
-	public void OpenUrl(string urrrl){
+	public void OpenUrl(string url){
 		
 		
-		Application.OpenURL (urrrl);
+		Application.OpenURL (url);
 		
 		
 	}
@@ -188,11 +188,11 @@ public class HOME : MyUtils {
 
 		selectedGameMode = GAMEMODE.EASY;
 
-		string[] tmpArr = new string[] { "MemoryBox", "FruitDrop", "TPotEasy", "BallPuzzle" };
+		string[] easyScenes = new string[] { "MemoryBox", "FruitDrop", "TPotEasy", "BallPuzzle" };
 
 		ADM.ShowBanner ();
 
-		LoadLevel (tmpArr [((int)selectedGameName) - 1]);
+		LoadLevel (easyScenes [((int)selectedGameName) - 1]);
 
 
 	}

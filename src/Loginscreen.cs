@@ -124,13 +124,13 @@ public class Loginscreen : MyUtils
                 if (data.ContainsKey("Brain"))
                 {
                     JsonData jd = JsonMapper.ToObject(www.text);
-                    Dictionary<string, string> data1 = JsonMapper.ToObject<Dictionary<string, string>>(jd["Brain"].ToJson());
-                    if (data1.ContainsKey("res_code"))
+                    Dictionary<string, string> brain = JsonMapper.ToObject<Dictionary<string, string>>(jd["Brain"].ToJson());
+                    if (brain.ContainsKey("res_code"))
                     {
-                        if (data1["res_code"] == "1")
+                        if (brain["res_code"] == "1")
                         {
                             STATICS.isLoggedIn = true;
-                            STATICS.UserId = data1["UserID"];
+                            STATICS.UserId = brain["UserID"];
                             Dialogs.ShowOKDialog(Translater.TransLate(94));
                             if (callBackFuntion != null)
                             {
@@ -143,7 +143,7 @@ public class Loginscreen : MyUtils
                         {
                             STATICS.Email = string.Empty;
                             STATICS.Password = string.Empty;
-                            string errormsg = data1["res_msg"];
+                            string errormsg = brain["res_msg"];
                             if (errormsg.Equals("Please enter valid email and password.")
                             || errormsg.Equals("You are not a registered user."))
                             {

@@ -17,11 +17,6 @@ public class OKDialog{
 
 	public Action OnOKCallback;
 
-	public OKDialog()
-	{
-	}
-
-
 	public void Init()
 	{
 		GetBtn(okbtn).onClick.AddListener(() => {

@@ -33,17 +33,17 @@ public class ProfileScreen : MyUtils {
 
 	/***************** Show Profile Data on Canvas ******************/
 	public void ShowData(string datamode) {
-		PROFILETYPE profile = this.profile.getProfile( datamode);
+		PROFILETYPE modeProfile = profile.getProfile( datamode);
 		ProfileGameData progm;
 		ProfileDataStruct profiledata;
-		var arr = new string[] { ("FRUIT DROP"), ("MEMORY BOX"), ("TREASURE POT"), ("PUZZLE BALL")};
+		var gameTitles = new string[] { "FRUIT DROP", "MEMORY BOX", "TREASURE POT", "PUZZLE BALL" };
 
 		// Set the game specific values for show
 		for( int i = 0 ; i < prfGameData.Length ; i ++) {
 			progm = prfGameData [i];
-			profiledata = profile.game [i];
+			profiledata = modeProfile.game [i];
 
-			progm.gameHeading.text = arr[i];
+			progm.gameHeading.text = gameTitles[i];
 			progm.tAccuracyOrAvgTimeLabel.gameObject.TransLate(i==0?68:66);
 			progm.points.text = profiledata.points;
 			progm.agegrouprank.text = profiledata.agegrouprank;

@@ -51,14 +51,14 @@ public class RegisterScreen : MyUtils {
 		if (!string.IsNullOrEmpty (w.error)) {
 			Dialogs.ShowOKDialog (Translater.TransLate (w.error.Contains ("Host not found") ? 119 : 118));
 		} else {
-			JsonData tmpdata = JsonMapper.ToObject (w.text);
+			JsonData reply = JsonMapper.ToObject (w.text);
 
-			if (tmpdata [0] ["res_code"].ToString () == "1") {
+			if (reply [0] ["res_code"].ToString () == "1") {
 				Dialogs.ShowOKDialog (Translater.TransLate (106));
 				Loginscreen.Open ();
 				Destroy (gameObject);
 			} else {
-				string msg = tmpdata [0] ["res_msg"].ToString ();
+				string msg = reply [0] ["res_msg"].ToString ();
 				if (msg.Equals ("Email id already in taken.")) {
 					Dialogs.ShowOKDialog (Translater.TransLate (117));
 				} else if (msg.Equals ("The user name is already exists.")) {

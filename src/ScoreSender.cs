@@ -13,12 +13,12 @@ public class ScoreSender : MyUtils {
 		if (!STATICS.isLoggedIn)
 			return;
 
-		GameObject h = new GameObject ("scoresender");
-		DontDestroyOnLoad (h);
+		GameObject holder = new GameObject ("scoresender");
+		DontDestroyOnLoad (holder);
 
-		ScoreSender s = h.AddComponent<ScoreSender> ();
+		ScoreSender sender = holder.AddComponent<ScoreSender> ();
 
-		s.StartCoroutine (s.Send (WebServices.SaveScoreUrl (HOME.selectedGameName, HOME.selectedGameMode, points, time, accuracy, won)));
+		sender.StartCoroutine (sender.Send (WebServices.SaveScoreUrl (HOME.selectedGameName, HOME.selectedGameMode, points, time, accuracy, won)));
 	}
 
 	IEnumerator Send(string url){

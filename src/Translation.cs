@@ -7,10 +7,10 @@ public struct LanguageTexts
     public string en;
     public string sp;
 
-    public LanguageTexts(string eng, string spanis)
+    public LanguageTexts(string english, string spanish)
     {
-        en = eng;
-        sp = spanis;
+        en = english;
+        sp = spanish;
     }
 
     public string GetLanguageText()
@@ -30,8 +30,6 @@ public struct LanguageTexts
 public class Translater : MonoBehaviour
 {
     private static Dictionary<int, LanguageTexts> textList;
-
-    public Translater() { }
 
     public static void InitData()
     {
