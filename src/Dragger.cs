@@ -34,7 +34,7 @@ public class Dragger : MonoBehaviour
 
 			if (Input.GetMouseButton(0) && isDown)
 			{	
-				MDrage();
+				MDrag();
 			}
 
 		}
@@ -50,7 +50,7 @@ public class Dragger : MonoBehaviour
 
 	}
 
-	protected virtual void MDrage()
+	protected virtual void MDrag()
 	{
 
 	}

@@ -50,7 +50,7 @@ public class LEADERBOARD : MyUtils {
 
     private string selectedTab = string.Empty;
     private bool isAgeGroupItemClicked;
-    private LEADERBOARDRANKTYPE USER_RANKFILTER;
+    private LEADERBOARDRANKTYPE rankType;
 
     private List<string> users;
     private List<string> userscores;
@@ -123,25 +123,25 @@ public class LEADERBOARD : MyUtils {
             if(tabname == "left")
             {               
                 isAgeGroupItemClicked = false;
-                USER_RANKFILTER = selectedGame == GAMECATEGORY.FRUITDROP ? LEADERBOARDRANKTYPE.ACCURACY : LEADERBOARDRANKTYPE.AVGTIME;
+                rankType = selectedGame == GAMECATEGORY.FRUITDROP ? LEADERBOARDRANKTYPE.ACCURACY : LEADERBOARDRANKTYPE.AVGTIME;
                 StartCoroutine(GetPercentLeaderBoard());
             }
             else if (tabname == "mid")
             {
                 isAgeGroupItemClicked = false;
-                USER_RANKFILTER = LEADERBOARDRANKTYPE.POINTS;
+                rankType = LEADERBOARDRANKTYPE.POINTS;
                 StartCoroutine(GetPointsleaderBoard());
             }
             else if(tabname == "right")
             {               
                 isAgeGroupItemClicked = false;
-                USER_RANKFILTER = LEADERBOARDRANKTYPE.AGEGROUP;
+                rankType = LEADERBOARDRANKTYPE.AGEGROUP;
                 StartCoroutine(GetBestAgeGroupRankers());
             }
         }
         else if(isAgeGroupItemClicked && tabname == "right")
         {
-            USER_RANKFILTER = LEADERBOARDRANKTYPE.AGEGROUP;
+            rankType = LEADERBOARDRANKTYPE.AGEGROUP;
             StartCoroutine(GetBestAgeGroupRankers());
         }
     }
@@ -170,7 +170,7 @@ public class LEADERBOARD : MyUtils {
             selectedTab = tabname;
             if (tabname == "left")
             {
-                USER_RANKFILTER = selectedGame == GAMECATEGORY.FRUITDROP ? LEADERBOARDRANKTYPE.ACCURACY: LEADERBOARDRANKTYPE.AVGTIME;
+                rankType = selectedGame == GAMECATEGORY.FRUITDROP ? LEADERBOARDRANKTYPE.ACCURACY: LEADERBOARDRANKTYPE.AVGTIME;
                 leaderboardName1Text.text = (selectedGame == GAMECATEGORY.FRUITDROP) ? Translater.TransLate(88) :Translater.TransLate(136);
                 leaderboardName2Text.text = string.Empty;
                 ageGroupsHeader.text = string.Empty;
@@ -178,7 +178,7 @@ public class LEADERBOARD : MyUtils {
             }
             else if (tabname == "mid")
             {
-                USER_RANKFILTER = LEADERBOARDRANKTYPE.POINTS;
+                rankType = LEADERBOARDRANKTYPE.POINTS;
                 leaderboardName1Text.text = Translater.TransLate(89);
                 leaderboardName2Text.text = string.Empty;
                 ageGroupsHeader.text = string.Empty;
@@ -187,7 +187,7 @@ public class LEADERBOARD : MyUtils {
             else if (tabname == "right")
             {
                 isAgeGroupItemClicked = false;
-                USER_RANKFILTER = LEADERBOARDRANKTYPE.AGEGROUP;
+                rankType = LEADERBOARDRANKTYPE.AGEGROUP;
                 leaderboardName1Text.text = string.Empty;
                 leaderboardName2Text.text = Translater.TransLate(92);
                 ageGroupsHeader.text = Translater.TransLate(91);
@@ -199,7 +199,7 @@ public class LEADERBOARD : MyUtils {
             if (tabname == "right")
             {
                 selectedTab = tabname;
-                USER_RANKFILTER = LEADERBOARDRANKTYPE.AGEGROUP;
+                rankType = LEADERBOARDRANKTYPE.AGEGROUP;
                 leaderboardName1Text.text = string.Empty;
                 leaderboardName2Text.text = Translater.TransLate(92);
                 ageGroupsHeader.text = Translater.TransLate(91);
@@ -252,7 +252,7 @@ public class LEADERBOARD : MyUtils {
             user.rank = i + 1;
             user.username = users[i];
             user.scoredata = userscores[i];
-            user.ranktype = USER_RANKFILTER;
+            user.ranktype = rankType;
             LeaderBordUser.T(newUser).Init((user), this.gameObject);
         }
     }
@@ -518,7 +518,7 @@ public class LEADERBOARD : MyUtils {
 
                 if (users.Count > 0)
                 {
-                    USER_RANKFILTER = LEADERBOARDRANKTYPE.AGE;
+                    rankType = LEADERBOARDRANKTYPE.AGE;
                     leaderboardName2Text.text = Translater.TransLate(90);
                     ageGroupsHeader.text = agegroup;
                     isAgeGroupItemClicked = true;

@@ -83,7 +83,7 @@ public class PotDragger : Dragger
         StartCoroutine(ClickCounterToZero());
     }
 
-    protected override void MDrage()
+    protected override void MDrag()
     {
         Vector3 mousevector = Input.mousePosition;
         Vector3 newpos = cam.ScreenToWorldPoint(new Vector3(mousevector.x, mousevector.y, screenpos.z)) + offset;
